@@ -1,0 +1,9 @@
+using UnityEngine;
+
+[AddComponentMenu("ECPhysics/MountainGenerator")]
+public class ECPhysicsMountainGenerator : MonoBehaviour
+{
+    void Awake()
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace ObveTec.Crypto
+{
+    //进行MD5哈希计算的加密服务提供程序
+    public class MD5CryptoServiceProvider : MD5
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum e_MouseInputID_Type
+{
+    Left,
+    Right,
+    Middle,
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public delegate void OnEntryDisappear(Vector3 pos);
+
+public struct MouseTouch
+{
+    public int fingerId;
+    public Vector2 position;
+    public Vector2 deltaPosition;
+    public float deltaTime;
+    public int tapCount;
+    public TouchPhase phase;
+}

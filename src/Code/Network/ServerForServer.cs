@@ -1,0 +1,9 @@
+using GNET;
+
+namespace S2C
+{
+    public enum S2C_COMMAND
+    {
+        PROTOCOL_COMMAND = -1,
+    }
+}

@@ -1,0 +1,9 @@
+namespace GNET.IO
+{
+    public struct SyncInfo
+    {
+        public double RecvTime;
+        public ushort Times;
+        public ushort UserData;
+    }
+}

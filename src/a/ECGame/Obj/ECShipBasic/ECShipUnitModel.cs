@@ -1,0 +1,10 @@
+using UnityEngine;
+
+[AddComponentMenu("ECPhysics/ShipUnitModel")]
+public class ECShipUnitModel : MonoBehaviour
+{
+    void Awake ()
+    {
+    }	
+
+}
