@@ -282,6 +282,7 @@ public class RoomSession
 	//外部的逻辑帧
 	public void Tick(float dt)
     {
+        TickNet();
         Update();
     }
 	

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading;
 using LuaInterface;
 using GNET;
-using EC;
 using REGION_ID      = System.Int32;
 using GNET.IO;
 using GNET.Common;

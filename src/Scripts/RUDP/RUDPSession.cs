@@ -288,7 +288,7 @@ namespace GNET
         {
             if (socket == null) return;
             if (_close_state == (int)STATE.STATE_OPEN
-                    || _close_state == (int)STATE.STATE_WANT_CALL_CLOSESOCKET)
+                    || _close_state == (int)STATE.STATE_WANT_CALL_CLOSESOCKET || _close_state == (int)STATE.STATE_WAIT_SOCKET_CLOSED)
             {
                 socket.Input(buf, (uint)size);
             }

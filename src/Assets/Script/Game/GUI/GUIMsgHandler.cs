@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using MTGCS;
 using LuaInterface;
 
 public class GUIMsgHandler : MonoBehaviour {

@@ -7,6 +7,8 @@ using UnityEngine;
 public static class ANativeRuntime
 {
 	private const string IMPORT_NAME = "AngelicaMobile";
+	private static readonly Delegate_UnityLog ms_unityLog = UnityLog;
+	private static readonly Delegate_UnityException ms_unityException = UnityException;
 
 	[DllImport(IMPORT_NAME, EntryPoint = "setupAssetFILEWrapper")]
 	private static extern void setupAssetFILEWrapper([MarshalAs(UnmanagedType.LPArray)]byte[] szPath);
@@ -51,8 +53,8 @@ public static class ANativeRuntime
 
 	private static void InitEncodingConvertor()
 	{
-		exp_init_UnityLog(UnityLog);
-		exp_init_UnityException(UnityException);
+		exp_init_UnityLog(ms_unityLog);
+		exp_init_UnityException(ms_unityException);
 	}
 
 	#region delegate

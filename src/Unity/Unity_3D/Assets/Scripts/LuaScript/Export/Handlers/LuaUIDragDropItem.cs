@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using LuaInterface;
 using UnityEngine;
 using Object=UnityEngine.Object;
-using Debugger=LuaInterface.Debugger;
-using RObject=LuaInterface.LuaRelTables.LuaRelatedObj.RelType;
 namespace LuaInterface
 {
 public class LuaUIDragDropItem

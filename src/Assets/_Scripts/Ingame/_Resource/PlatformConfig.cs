@@ -1,0 +1,25 @@
+using System.IO;
+using System.Security;
+
+public static class PlatformConfig
+{
+	private static SecurityElement Load(string tag)
+	{
+		return SecurityElement.FromString(StreamingAssetHelper.ReadFileText(Path.Combine("config", "platform_config.xml"))).SearchForChildByTag(tag);
+	}
+
+	public static SecurityElement GetResourceUpdateConfig()
+	{
+		return Load("resource_update");
+	}
+
+	public static SecurityElement GetPackConfig()
+	{
+		return Load("pack");
+	}
+
+	public static SecurityElement GetObbConfig()
+	{
+		return Load("obb");
+	}
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Downloader
+{
+    public class DownloadEventArgs : EventArgs
+    {
+    }
+}

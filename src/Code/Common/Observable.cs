@@ -1,0 +1,6 @@
+namespace GNET.Common
+{
+    public class Observable
+    {
+    }
+}

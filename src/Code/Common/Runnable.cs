@@ -1,0 +1,7 @@
+namespace GNET.Common
+{
+    public abstract class Runnable
+    {
+        public abstract void run();
+    }
+}

@@ -1,0 +1,10 @@
+namespace PegNet
+{
+    public class Pattern
+    {
+    }
+
+    public class Substring
+    {
+    }
+}

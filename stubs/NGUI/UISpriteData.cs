@@ -1,0 +1,58 @@
+// Stand-in for NGUI's UISpriteData: a sprite's rectangle, border and padding within its atlas.
+public class UISpriteData
+{
+	public string name = "Sprite";
+	public int x = 0;
+	public int y = 0;
+	public int width = 0;
+	public int height = 0;
+	public int borderLeft = 0;
+	public int borderRight = 0;
+	public int borderTop = 0;
+	public int borderBottom = 0;
+	public int paddingLeft = 0;
+	public int paddingRight = 0;
+	public int paddingTop = 0;
+	public int paddingBottom = 0;
+
+	public bool hasBorder { get { return (borderLeft | borderRight | borderTop | borderBottom) != 0; } }
+
+	public bool hasPadding { get { return (paddingLeft | paddingRight | paddingTop | paddingBottom) != 0; } }
+
+	public void SetRect(int x, int y, int width, int height)
+	{
+		this.x = x;
+		this.y = y;
+		this.width = width;
+		this.height = height;
+	}
+
+	public void SetPadding(int left, int bottom, int right, int top)
+	{
+		paddingLeft = left;
+		paddingBottom = bottom;
+		paddingRight = right;
+		paddingTop = top;
+	}
+
+	public void SetBorder(int left, int bottom, int right, int top)
+	{
+		borderLeft = left;
+		borderBottom = bottom;
+		borderRight = right;
+		borderTop = top;
+	}
+
+	public void CopyFrom(UISpriteData sd)
+	{
+		name = sd.name;
+		SetRect(sd.x, sd.y, sd.width, sd.height);
+		CopyBorderFrom(sd);
+		SetPadding(sd.paddingLeft, sd.paddingBottom, sd.paddingRight, sd.paddingTop);
+	}
+
+	public void CopyBorderFrom(UISpriteData sd)
+	{
+		SetBorder(sd.borderLeft, sd.borderBottom, sd.borderRight, sd.borderTop);
+	}
+}
