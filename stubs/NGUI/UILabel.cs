@@ -306,6 +306,8 @@ public class UILabel : UIWidget
 	{
 		mShouldBeProcessed = true;
 		base.MarkAsChanged();
+		if (mOverflow == Overflow.ResizeFreely || mOverflow == Overflow.ResizeHeight)
+			ProcessText();
 	}
 
 	public void ProcessText()
@@ -425,14 +427,14 @@ public class UILabel : UIWidget
 	{
 		if (characterIndex != -1 && characterIndex < mText.Length - 6)
 		{
-			int linkStart = string.CompareOrdinal(mText, characterIndex, "[url=", 0, 5) == 0 ? characterIndex : mText.LastIndexOf("[url=", characterIndex);
+			int linkStart = string.CompareOrdinal(mText, characterIndex, "[url=", 0, 5) == 0 ? characterIndex : mText.LastIndexOf("[url=", characterIndex, System.StringComparison.Ordinal);
 			if (linkStart == -1)
 				return null;
 			linkStart += 5;
-			int linkEnd = mText.IndexOf("]", linkStart);
+			int linkEnd = mText.IndexOf(']', linkStart);
 			if (linkEnd == -1)
 				return null;
-			int urlEnd = mText.IndexOf("[/url]", linkEnd);
+			int urlEnd = mText.IndexOf("[/url]", linkEnd, System.StringComparison.Ordinal);
 			if (urlEnd == -1 || characterIndex <= urlEnd)
 				return mText.Substring(linkStart, linkEnd - linkStart);
 		}

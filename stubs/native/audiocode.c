@@ -1,9 +1,49 @@
-/* Stands in for the voice codec of the maker's native library AngelicaMobile (AudioCode): AMR-NB through Debian's opencore-amrnb and Opus through libopus, 8 kHz mono, 20 ms frames. Opus streams are packets each led by a 2-byte little-endian length. */
+/* Stands in for the voice codec of the maker's native library AngelicaMobile (AudioCode): AMR-NB through Debian's libopencore-amrnb0 and Opus through libopus0, loaded when first used; 8 kHz mono, 20 ms frames. Opus streams are packets each led by a 2-byte little-endian length. */
+#include <dlfcn.h>
 #include <stdlib.h>
 #include <string.h>
-#include <opus/opus.h>
-#include <opencore-amrnb/interf_dec.h>
-#include <opencore-amrnb/interf_enc.h>
+
+#define OPUS_OK 0
+#define OPUS_APPLICATION_VOIP 2048
+#define OPUS_SET_BITRATE_REQUEST 4002
+
+static void *opusFn[8], *amrFn[6];
+static const char *const opusNames[8] = { "opus_encoder_create", "opus_encoder_ctl", "opus_encode_float", "opus_encoder_destroy",
+	"opus_decoder_create", "opus_decode_float", "opus_decoder_destroy", "opus_packet_get_nb_samples" };
+static const char *const amrNames[6] = { "Encoder_Interface_init", "Encoder_Interface_Encode", "Encoder_Interface_exit",
+	"Decoder_Interface_init", "Decoder_Interface_Decode", "Decoder_Interface_exit" };
+
+#define opus_encoder_create ((void *(*)(int, int, int, int *))opusFn[0])
+#define opus_encoder_ctl ((int (*)(void *, int, ...))opusFn[1])
+#define opus_encode_float ((int (*)(void *, const float *, int, unsigned char *, int))opusFn[2])
+#define opus_encoder_destroy ((void (*)(void *))opusFn[3])
+#define opus_decoder_create ((void *(*)(int, int, int *))opusFn[4])
+#define opus_decode_float ((int (*)(void *, const unsigned char *, int, float *, int, int))opusFn[5])
+#define opus_decoder_destroy ((void (*)(void *))opusFn[6])
+#define opus_packet_get_nb_samples ((int (*)(const unsigned char *, int, int))opusFn[7])
+#define Encoder_Interface_init ((void *(*)(int))amrFn[0])
+#define Encoder_Interface_Encode ((int (*)(void *, int, const short *, unsigned char *, int))amrFn[1])
+#define Encoder_Interface_exit ((void (*)(void *))amrFn[2])
+#define Decoder_Interface_init ((void *(*)(void))amrFn[3])
+#define Decoder_Interface_Decode ((void (*)(void *, const unsigned char *, short *, int))amrFn[4])
+#define Decoder_Interface_exit ((void (*)(void *))amrFn[5])
+
+static int bindLibrary(const char *soname, const char *const *names, void **fns, int count)
+{
+	void *lib;
+	int i;
+	if (fns[count - 1])
+		return 1;
+	if (!(lib = dlopen(soname, RTLD_NOW | RTLD_LOCAL)))
+		return 0;
+	for (i = 0; i < count; i++)
+		if (!(fns[i] = dlsym(lib, names[i])))
+			return 0;
+	return 1;
+}
+
+#define HAVE_OPUS bindLibrary("libopus.so.0", opusNames, opusFn, 8)
+#define HAVE_AMR bindLibrary("libopencore-amrnb.so.0", amrNames, amrFn, 6)
 
 #define SAMPLE_RATE 8000
 #define FRAME 160
@@ -23,14 +63,14 @@ static unsigned int amrCompress(const void *in, int isFloat, unsigned int count,
 	void *enc;
 	short frame[FRAME];
 	unsigned int pos = 0, done = 0, i;
-	if (mode < 0 || mode > 7 || !(enc = Encoder_Interface_init(0)))
+	if (mode < 0 || mode > 7 || !HAVE_AMR || !(enc = Encoder_Interface_init(0)))
 		return 0;
 	while (done < count) {
 		for (i = 0; i < FRAME; i++, done++)
 			frame[i] = done >= count ? 0 : isFloat ? toPcm(((const float *)in)[done]) : ((const short *)in)[done];
 		if (pos + amrFrameBytes[mode] > *outSize)
 			break;
-		pos += (unsigned int)Encoder_Interface_Encode(enc, (enum Mode)mode, frame, out + pos, 0);
+		pos += (unsigned int)Encoder_Interface_Encode(enc, mode, frame, out + pos, 0);
 	}
 	Encoder_Interface_exit(enc);
 	*outSize = pos;
@@ -65,10 +105,10 @@ unsigned int AudioCode_CalcDecompressSize(const unsigned char *in, unsigned int 
 
 int AudioCode_Decompress(const unsigned char *in, unsigned int size, float *out, unsigned int *outSize)
 {
-	void *dec = Decoder_Interface_init();
+	void *dec;
 	short frame[FRAME];
 	unsigned int pos = 0, written = 0, i;
-	if (!dec)
+	if (!HAVE_AMR || !(dec = Decoder_Interface_init()))
 		return 0;
 	while (pos < size && amrFrameBytes[(in[pos] >> 3) & 15] > 0 && pos + amrFrameBytes[(in[pos] >> 3) & 15] <= size && written + FRAME <= *outSize) {
 		Decoder_Interface_Decode(dec, in + pos, frame, 0);
@@ -86,16 +126,19 @@ static int encodedSize;
 
 static int opusEncode(const void *in, int isFloat, int count, int *outSize, int bitrate)
 {
-	int err, done = 0, i;
-	OpusEncoder *enc = opus_encoder_create(SAMPLE_RATE, 1, OPUS_APPLICATION_VOIP, &err);
+	int err = -1, done = 0, i;
+	void *enc = HAVE_OPUS ? opus_encoder_create(SAMPLE_RATE, 1, OPUS_APPLICATION_VOIP, &err) : NULL;
 	free(encoded);
 	encoded = malloc((size_t)((count + FRAME - 1) / FRAME) * (MAX_PACKET + 2) + 1);
 	encodedSize = 0;
 	*outSize = 0;
-	if (!enc || !encoded)
+	if (!enc || !encoded) {
+		if (enc)
+			opus_encoder_destroy(enc);
 		return 0;
+	}
 	if (bitrate > 0)
-		opus_encoder_ctl(enc, OPUS_SET_BITRATE(bitrate));
+		opus_encoder_ctl(enc, OPUS_SET_BITRATE_REQUEST, bitrate);
 	while (done < count && err == OPUS_OK) {
 		float frame[FRAME];
 		int n;
@@ -136,7 +179,7 @@ unsigned int opus_get_encode_data(unsigned char *out, int size)
 int opus_get_decode_datasize(const unsigned char *in, int size)
 {
 	int pos = 0, samples = 0;
-	while (pos + 2 <= size) {
+	while (HAVE_OPUS && pos + 2 <= size) {
 		int len = in[pos] | in[pos + 1] << 8, n;
 		if (len <= 0 || pos + 2 + len > size || (n = opus_packet_get_nb_samples(in + pos + 2, len, SAMPLE_RATE)) < 0)
 			break;
@@ -148,8 +191,8 @@ int opus_get_decode_datasize(const unsigned char *in, int size)
 
 int opus_decode_to_float(const unsigned char *in, int size, float *out, int outSize)
 {
-	int err, pos = 0, written = 0;
-	OpusDecoder *dec = opus_decoder_create(SAMPLE_RATE, 1, &err);
+	int err = -1, pos = 0, written = 0;
+	void *dec = HAVE_OPUS ? opus_decoder_create(SAMPLE_RATE, 1, &err) : NULL;
 	if (!dec)
 		return 0;
 	while (err == OPUS_OK && pos + 2 <= size) {

@@ -30,7 +30,7 @@ public static class ECLanguage
     {
         if (!defaultLangInited)
         {
-            var xmlDoc = SecurityElement.FromString(StreamingAssetHelper.ReadFileText(System.IO.Path.Combine("config", "language.xml")));
+            var xmlDoc = SecurityXml.FromString(StreamingAssetHelper.ReadFileText(System.IO.Path.Combine("config", "language.xml")));
             string attributeValueStr = xmlDoc.Attributes["value"].ToString();
             try
             {

@@ -13,7 +13,7 @@ namespace LuaInterface
         public static int get_black(IntPtr L)
         {
 
-            Color o = Color.black;
+            Color o = UnityEngine.Color.black;
             LuaStatic.addGameObject2Lua(L, o, "Color");
 
             return 1;
@@ -23,7 +23,7 @@ namespace LuaInterface
         public static int get_blue(IntPtr L)
         {
 
-            Color o = Color.blue;
+            Color o = UnityEngine.Color.blue;
             LuaStatic.addGameObject2Lua(L, o, "Color");
 
             return 1;
@@ -33,7 +33,7 @@ namespace LuaInterface
         public static int get_clear(IntPtr L)
         {
 
-            Color o = Color.clear;
+            Color o = UnityEngine.Color.clear;
             LuaStatic.addGameObject2Lua(L, o, "Color");
 
             return 1;
@@ -43,7 +43,7 @@ namespace LuaInterface
         public static int get_cyan(IntPtr L)
         {
 
-            Color o = Color.cyan;
+            Color o = UnityEngine.Color.cyan;
             LuaStatic.addGameObject2Lua(L, o, "Color");
 
             return 1;
@@ -53,7 +53,7 @@ namespace LuaInterface
         public static int get_gray(IntPtr L)
         {
 
-            Color o = Color.gray;
+            Color o = UnityEngine.Color.gray;
             LuaStatic.addGameObject2Lua(L, o, "Color");
 
             return 1;
@@ -63,7 +63,7 @@ namespace LuaInterface
         public static int get_green(IntPtr L)
         {
 
-            Color o = Color.green;
+            Color o = UnityEngine.Color.green;
             LuaStatic.addGameObject2Lua(L, o, "Color");
 
             return 1;
@@ -73,7 +73,7 @@ namespace LuaInterface
         public static int get_grey(IntPtr L)
         {
 
-            Color o = Color.grey;
+            Color o = UnityEngine.Color.grey;
             LuaStatic.addGameObject2Lua(L, o, "Color");
 
             return 1;
@@ -83,7 +83,7 @@ namespace LuaInterface
         public static int get_magenta(IntPtr L)
         {
 
-            Color o = Color.magenta;
+            Color o = UnityEngine.Color.magenta;
             LuaStatic.addGameObject2Lua(L, o, "Color");
 
             return 1;
@@ -93,7 +93,7 @@ namespace LuaInterface
         public static int get_red(IntPtr L)
         {
 
-            Color o = Color.red;
+            Color o = UnityEngine.Color.red;
             LuaStatic.addGameObject2Lua(L, o, "Color");
 
             return 1;
@@ -103,7 +103,7 @@ namespace LuaInterface
         public static int get_white(IntPtr L)
         {
 
-            Color o = Color.white;
+            Color o = UnityEngine.Color.white;
             LuaStatic.addGameObject2Lua(L, o, "Color");
 
             return 1;
@@ -113,7 +113,7 @@ namespace LuaInterface
         public static int get_yellow(IntPtr L)
         {
 
-            Color o = Color.yellow;
+            Color o = UnityEngine.Color.yellow;
             LuaStatic.addGameObject2Lua(L, o, "Color");
 
             return 1;

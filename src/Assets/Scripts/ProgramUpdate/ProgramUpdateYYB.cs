@@ -73,7 +73,7 @@ public class ProgramUpdateYYB : MonoBehaviour
 	{
 		Debug.Log("OnCheckNeedUpdateInfo: " + paramXml);
 
-		var root = SecurityElement.FromString(paramXml);
+		var root = SecurityXml.FromString(paramXml);
 		long newApkSize = System.Convert.ToInt64(root.SearchForChildByTag("newApkSize").Text);
 		string newFeature = root.SearchForChildByTag("newFeature").Text;
 		long patchSize = System.Convert.ToInt64(root.SearchForChildByTag("patchSize").Text);
@@ -135,7 +135,7 @@ public class ProgramUpdateYYB : MonoBehaviour
 	{
 		Debug.Log("OnDownloadAppProgressChanged: " + paramXml);
 
-		var root = SecurityElement.FromString(paramXml);
+		var root = SecurityXml.FromString(paramXml);
 		long receiveDataLen = System.Convert.ToInt64(root.SearchForChildByTag("receiveDataLen").Text);
 		long totalDataLen = System.Convert.ToInt64(root.SearchForChildByTag("totalDataLen").Text);
 
@@ -172,7 +172,7 @@ public class ProgramUpdateYYB : MonoBehaviour
 	{
 		Debug.Log("OnDownloadAppStateChanged: " + paramXml);
 		
-		var root = SecurityElement.FromString(paramXml);
+		var root = SecurityXml.FromString(paramXml);
 		int state = System.Convert.ToInt32(root.SearchForChildByTag("state").Text);
 		int errorCode = System.Convert.ToInt32(root.SearchForChildByTag("errorCode").Text);
 		string errorMsg = root.SearchForChildByTag("errorMsg").Text;
@@ -187,7 +187,7 @@ public class ProgramUpdateYYB : MonoBehaviour
 	{
 		Debug.Log("OnDownloadYYBProgressChanged: " + paramXml);
 		
-		var root = SecurityElement.FromString(paramXml);
+		var root = SecurityXml.FromString(paramXml);
 		string url = root.SearchForChildByTag("url").Text;
 		long receiveDataLen = System.Convert.ToInt64(root.SearchForChildByTag("receiveDataLen").Text);
 		long totalDataLen = System.Convert.ToInt64(root.SearchForChildByTag("totalDataLen").Text);
@@ -202,7 +202,7 @@ public class ProgramUpdateYYB : MonoBehaviour
 	{
 		Debug.Log("OnDownloadYYBStateChanged: " + paramXml);
 
-		var root = SecurityElement.FromString(paramXml);
+		var root = SecurityXml.FromString(paramXml);
 		string url = root.SearchForChildByTag("url").Text;
 		int state = System.Convert.ToInt32(root.SearchForChildByTag("state").Text);
 		int errorCode = System.Convert.ToInt32(root.SearchForChildByTag("errorCode").Text);

@@ -5,7 +5,7 @@ public static class PlatformConfig
 {
 	private static SecurityElement Load(string tag)
 	{
-		return SecurityElement.FromString(StreamingAssetHelper.ReadFileText(Path.Combine("config", "platform_config.xml"))).SearchForChildByTag(tag);
+		return SecurityXml.FromString(StreamingAssetHelper.ReadFileText(Path.Combine("config", "platform_config.xml"))).SearchForChildByTag(tag);
 	}
 
 	public static SecurityElement GetResourceUpdateConfig()

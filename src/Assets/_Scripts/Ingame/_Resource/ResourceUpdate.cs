@@ -335,7 +335,7 @@ public static class ResourceUpdate
 	{
 		try
 		{
-			SecurityElement configVersionXml = SecurityElement.FromString(StreamingAssetHelper.ReadFileText(Path.Combine(GetResBaseStreamingAssetPath(), "res_base_version.xml")));
+			SecurityElement configVersionXml = SecurityXml.FromString(StreamingAssetHelper.ReadFileText(Path.Combine(GetResBaseStreamingAssetPath(), "res_base_version.xml")));
 
 			string strVersion = configVersionXml.Attributes["value"].ToString();
 			int number = System.Convert.ToInt32(strVersion);

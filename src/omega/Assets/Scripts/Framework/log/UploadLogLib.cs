@@ -382,7 +382,7 @@ public class MsgPersistent
 		dataDict.Clear();
 		string filePath = Path.Combine (EntryPoint.Instance.AssetsPath, "biLogs.txt");
 		if (File.Exists (filePath)) {
-			SecurityElement se = SecurityElement.FromString (StreamingAssetHelper.ReadFileText(filePath));
+			SecurityElement se = SecurityXml.FromString (StreamingAssetHelper.ReadFileText(filePath));
 
 			foreach( DictionaryEntry item in se.Attributes) {
 				string nValue = item.Value.ToString();
