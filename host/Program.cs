@@ -32,7 +32,7 @@ public static class GameHost
 
 	public static int Main(string[] args)
 	{
-		string dataPath = "Data";
+		string dataPath = Path.Combine(AppContext.BaseDirectory, "Data");
 		int frames = 300;
 		for (int i = 0; i + 1 < args.Length; i += 2)
 		{

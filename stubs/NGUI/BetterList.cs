@@ -1,10 +1,10 @@
-// Stand-in for NGUI's BetterList<T>: a growable list exposing its buffer and size.
+// Stand-in for NGUI's BetterList<T>: a growable list with a public size.
 using System;
 using System.Collections.Generic;
 
 public class BetterList<T>
 {
-	public T[] buffer;
+	T[] buffer;
 	public int size = 0;
 
 	public IEnumerator<T> GetEnumerator()
@@ -52,11 +52,6 @@ public class BetterList<T>
 		}
 		else
 			Add(item);
-	}
-
-	public bool Contains(T item)
-	{
-		return IndexOf(item) != -1;
 	}
 
 	public int IndexOf(T item)

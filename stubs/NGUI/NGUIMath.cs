@@ -143,19 +143,9 @@ public static class NGUIMath
 		return Mathf.Lerp(from, to, SpringLerp(strength, deltaTime));
 	}
 
-	public static Vector2 SpringLerp(Vector2 from, Vector2 to, float strength, float deltaTime)
-	{
-		return Vector2.Lerp(from, to, SpringLerp(strength, deltaTime));
-	}
-
 	public static Vector3 SpringLerp(Vector3 from, Vector3 to, float strength, float deltaTime)
 	{
 		return Vector3.Lerp(from, to, SpringLerp(strength, deltaTime));
-	}
-
-	public static Quaternion SpringLerp(Quaternion from, Quaternion to, float strength, float deltaTime)
-	{
-		return Quaternion.Slerp(from, to, SpringLerp(strength, deltaTime));
 	}
 
 	public static Vector3 SpringDampen(ref Vector3 velocity, float strength, float deltaTime)
@@ -168,13 +158,5 @@ public static class NGUIMath
 		Vector3 vTotal = velocity * ((totalDampening - 1f) / Mathf.Log(dampeningFactor));
 		velocity = velocity * totalDampening;
 		return vTotal * 0.06f;
-	}
-
-	public static Vector2 SpringDampen(ref Vector2 velocity, float strength, float deltaTime)
-	{
-		Vector3 v = velocity;
-		Vector3 total = SpringDampen(ref v, strength, deltaTime);
-		velocity = v;
-		return total;
 	}
 }

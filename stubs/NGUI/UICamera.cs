@@ -11,13 +11,6 @@ public class UICamera : MonoBehaviour
 		Controller,
 	}
 
-	public enum ClickNotification
-	{
-		None,
-		Always,
-		BasedOnDelta,
-	}
-
 	public enum EventType
 	{
 		World_3D,
@@ -29,20 +22,9 @@ public class UICamera : MonoBehaviour
 	public class MouseOrTouch
 	{
 		public Vector2 pos;
-		public Vector2 lastPos;
 		public Vector2 delta;
-		public Vector2 totalDelta;
-		public Camera pressedCam;
-		public GameObject last;
-		public GameObject current;
 		public GameObject pressed;
 		public GameObject dragged;
-		public float pressTime = 0f;
-		public float clickTime = 0f;
-		public ClickNotification clickNotification = ClickNotification.Always;
-		public bool touchBegan = true;
-		public bool pressStarted = false;
-		public bool dragStarted = false;
 	}
 
 	static List<UICamera> list = new List<UICamera>();
@@ -221,7 +203,6 @@ public class UICamera : MonoBehaviour
 		if (!mTouches.TryGetValue(id, out touch))
 		{
 			touch = new MouseOrTouch();
-			touch.touchBegan = true;
 			mTouches.Add(id, touch);
 		}
 		return touch;

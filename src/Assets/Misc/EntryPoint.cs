@@ -30,7 +30,7 @@ public class EntryPoint : MonoBehaviour
 
     public static string GetResBaseRelativePath()
     {
-        return "resbase";
+        return "res_base";
     }
 
     public bool IsEvaluation()

@@ -1,0 +1,54 @@
+using System;
+using System.Collections.Generic;
+
+namespace LuaInterface
+{
+	public class LuaEnum
+	{
+		public static readonly Dictionary<long, object> objs = LuaStatic.objs;
+
+		[MonoPInvokeCallback(typeof(lua_CFunction))]
+		public static int Parse(IntPtr L)
+		{
+			Type type = Type.GetType(LuaDLL.lua_tostring(L, 1));
+			string value = LuaDLL.lua_tostring(L, 2);
+			LuaDLL.lua_pushinteger(L, Convert.ToInt32(Enum.Parse(type, value)));
+			return 1;
+		}
+
+		public static void Register(IntPtr L)
+		{
+			LuaDLL.lua_newtable(L);
+			LuaDLL.lua_pushstdcallcfunction(L, Parse);
+			LuaDLL.lua_setfield(L, -2, "Parse");
+			LuaDLL.lua_pushstdcallcfunction(L, LuaStatic.removeGameObjectFrameCache);
+			LuaDLL.lua_setfield(L, -2, "unbind");
+			LuaDLL.lua_pushvalue(L, -1);
+			LuaDLL.lua_setglobal(L, "mtEnum");
+			LuaDLL.lua_newtable(L);
+			LuaDLL.lua_pushvalue(L, -2);
+			LuaDLL.lua_setfield(L, -2, "__index");
+			LuaDLL.lua_setglobal(L, "mtpEnum");
+			LuaDLL.lua_pop(L, 1);
+		}
+
+		public static void SetMtLink(IntPtr L)
+		{
+			LuaDLL.lua_getglobal(L, "mtEnum");
+			LuaDLL.lua_newtable(L);
+			LuaDLL.lua_pushstring(L, "Enum");
+			LuaDLL.lua_setfield(L, -2, "name");
+			LuaDLL.lua_pushstdcallcfunction(L, LuaStatic.GameObjectGC);
+			LuaDLL.lua_setfield(L, -2, "__gc");
+			LuaDLL.lua_newtable(L);
+			LuaDLL.lua_getglobal(L, "createcstable");
+			LuaDLL.lua_pushvalue(L, -4);
+			LuaDLL.lua_pushvalue(L, -4);
+			LuaDLL.lua_pushvalue(L, -4);
+			LuaDLL.lua_pcall(L, 3, 0, 0);
+			LuaDLL.lua_setmetatable(L, -2);
+			LuaDLL.lua_setglobal(L, "Enum");
+			LuaDLL.lua_pop(L, 1);
+		}
+	}
+}

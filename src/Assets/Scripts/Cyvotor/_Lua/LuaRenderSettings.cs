@@ -1,0 +1,43 @@
+using System;
+using System.Collections.Generic;
+
+namespace LuaInterface
+{
+	public class LuaRenderSettings
+	{
+		public static readonly Dictionary<long, object> objs = LuaStatic.objs;
+
+		public static void Register(IntPtr L)
+		{
+			LuaDLL.lua_newtable(L);
+			LuaDLL.lua_pushstdcallcfunction(L, LuaStatic.removeGameObjectFrameCache);
+			LuaDLL.lua_setfield(L, -2, "unbind");
+			LuaDLL.lua_pushvalue(L, -1);
+			LuaDLL.lua_setglobal(L, "mtRenderSettings");
+			LuaDLL.lua_newtable(L);
+			LuaDLL.lua_pushvalue(L, -2);
+			LuaDLL.lua_setfield(L, -2, "__index");
+			LuaDLL.lua_setglobal(L, "mtpRenderSettings");
+			LuaDLL.lua_pop(L, 1);
+		}
+
+		public static void SetMtLink(IntPtr L)
+		{
+			LuaDLL.lua_getglobal(L, "mtRenderSettings");
+			LuaDLL.lua_newtable(L);
+			LuaDLL.lua_pushstring(L, "RenderSettings");
+			LuaDLL.lua_setfield(L, -2, "name");
+			LuaDLL.lua_pushstdcallcfunction(L, LuaStatic.GameObjectGC);
+			LuaDLL.lua_setfield(L, -2, "__gc");
+			LuaDLL.lua_newtable(L);
+			LuaDLL.lua_getglobal(L, "createcstable");
+			LuaDLL.lua_pushvalue(L, -4);
+			LuaDLL.lua_pushvalue(L, -4);
+			LuaDLL.lua_pushvalue(L, -4);
+			LuaDLL.lua_pcall(L, 3, 0, 0);
+			LuaDLL.lua_setmetatable(L, -2);
+			LuaDLL.lua_setglobal(L, "RenderSettings");
+			LuaDLL.lua_pop(L, 1);
+		}
+	}
+}

@@ -1,0 +1,63 @@
+using System;
+using System.Collections.Generic;
+
+namespace LuaInterface
+{
+	public class LuaUIButtonActivate
+	{
+		public static readonly Dictionary<long, object> objs = LuaStatic.objs;
+
+		[MonoPInvokeCallback(typeof(lua_CFunction))]
+		public static int get_isnil(IntPtr L)
+		{
+			IntPtr ptr = LuaDLL.lua_touserdata(L, 1);
+			object o = null;
+			if (objs.TryGetValue(ptr.ToInt64(), out o))
+			{
+				LuaDLL.lua_pushboolean(L, (UIButtonActivate)o == null);
+			}
+			else
+			{
+				LuaDLL.lua_pushboolean(L, true);
+			}
+			return 1;
+		}
+
+		public static void Register(IntPtr L)
+		{
+			LuaDLL.lua_newtable(L);
+			LuaDLL.lua_pushstdcallcfunction(L, get_isnil);
+			LuaDLL.lua_setfield(L, -2, "get_isnil");
+			LuaDLL.lua_pushstdcallcfunction(L, LuaStatic.removeGameObjectFrameCache);
+			LuaDLL.lua_setfield(L, -2, "unbind");
+			LuaDLL.lua_pushvalue(L, -1);
+			LuaDLL.lua_setglobal(L, "mtUIButtonActivate");
+			LuaDLL.lua_newtable(L);
+			LuaDLL.lua_pushvalue(L, -2);
+			LuaDLL.lua_setfield(L, -2, "__index");
+			LuaDLL.lua_setglobal(L, "mtpUIButtonActivate");
+			LuaDLL.lua_pop(L, 1);
+		}
+
+		public static void SetMtLink(IntPtr L)
+		{
+			LuaDLL.lua_getglobal(L, "mtUIButtonActivate");
+			LuaDLL.lua_getglobal(L, "mtpMonoBehaviour");
+			LuaDLL.lua_setmetatable(L, -2);
+			LuaDLL.lua_newtable(L);
+			LuaDLL.lua_pushstring(L, "UIButtonActivate");
+			LuaDLL.lua_setfield(L, -2, "name");
+			LuaDLL.lua_pushstdcallcfunction(L, LuaStatic.GameObjectGC);
+			LuaDLL.lua_setfield(L, -2, "__gc");
+			LuaDLL.lua_newtable(L);
+			LuaDLL.lua_getglobal(L, "createcstable");
+			LuaDLL.lua_pushvalue(L, -4);
+			LuaDLL.lua_pushvalue(L, -4);
+			LuaDLL.lua_pushvalue(L, -4);
+			LuaDLL.lua_pcall(L, 3, 0, 0);
+			LuaDLL.lua_setmetatable(L, -2);
+			LuaDLL.lua_setglobal(L, "UIButtonActivate");
+			LuaDLL.lua_pop(L, 1);
+		}
+	}
+}
