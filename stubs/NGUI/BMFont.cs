@@ -46,10 +46,7 @@ public class BMFont
 		return glyph;
 	}
 
-	public BMGlyph GetGlyph(int index)
-	{
-		return GetGlyph(index, false);
-	}
+	public BMGlyph GetGlyph(int index) { return GetGlyph(index, false); }
 
 	public void Clear()
 	{

@@ -38,10 +38,7 @@ public class BMSymbol
 
 	public Rect uvRect { get { return mUV; } }
 
-	public void MarkAsChanged()
-	{
-		mIsValid = false;
-	}
+	public void MarkAsChanged() { mIsValid = false; }
 
 	public bool Validate(UIAtlas atlas)
 	{

@@ -13,11 +13,7 @@ public class BetterList<T>
 			yield return buffer[i];
 	}
 
-	public T this[int i]
-	{
-		get { return buffer[i]; }
-		set { buffer[i] = value; }
-	}
+	public T this[int i] { get { return buffer[i]; } }
 
 	void AllocateMore()
 	{
@@ -27,10 +23,7 @@ public class BetterList<T>
 		buffer = newList;
 	}
 
-	public void Clear()
-	{
-		size = 0;
-	}
+	public void Clear() { size = 0; }
 
 	public void Add(T item)
 	{

@@ -10,30 +10,19 @@ public class EventDelegate
 	MonoBehaviour mTarget;
 	string mMethodName;
 	Callback mCachedCallback;
-	public bool oneShot = false;
-
-	public EventDelegate() { }
+	bool oneShot = false;
 
 	public EventDelegate(Callback call)
 	{
-		Set(call);
+		mCachedCallback = call;
+		mTarget = call.Target as MonoBehaviour;
+		mMethodName = call.Method.Name;
 	}
 
 	public EventDelegate(MonoBehaviour target, string methodName)
 	{
-		Set(target, methodName);
-	}
-
-	public MonoBehaviour target
-	{
-		get { return mTarget; }
-		set { mTarget = value; mCachedCallback = null; }
-	}
-
-	public string methodName
-	{
-		get { return mMethodName; }
-		set { mMethodName = value; mCachedCallback = null; }
+		mTarget = target;
+		mMethodName = methodName;
 	}
 
 	public bool isValid
@@ -41,46 +30,9 @@ public class EventDelegate
 		get
 		{
 			if (mCachedCallback != null)
-			{
-				MonoBehaviour mb = mCachedCallback.Target as MonoBehaviour;
-				return !ReferenceEquals(mb, null) ? mb != null : true;
-			}
+				return ReferenceEquals(mTarget, null) || mTarget != null;
 			return mTarget != null && !string.IsNullOrEmpty(mMethodName);
 		}
-	}
-
-	public bool isEnabled
-	{
-		get
-		{
-			MonoBehaviour mb = (mCachedCallback != null) ? mCachedCallback.Target as MonoBehaviour : mTarget;
-			return ReferenceEquals(mb, null) || (mb != null && mb.enabled);
-		}
-	}
-
-	public void Set(Callback call)
-	{
-		Clear();
-		if (call != null)
-		{
-			mCachedCallback = call;
-			mTarget = call.Target as MonoBehaviour;
-			mMethodName = call.Method.Name;
-		}
-	}
-
-	public void Set(MonoBehaviour target, string methodName)
-	{
-		Clear();
-		mTarget = target;
-		mMethodName = methodName;
-	}
-
-	public void Clear()
-	{
-		mTarget = null;
-		mMethodName = null;
-		mCachedCallback = null;
 	}
 
 	Callback Get()
@@ -127,17 +79,7 @@ public class EventDelegate
 		return ReferenceEquals(mTarget, del.mTarget) && string.Equals(mMethodName, del.mMethodName);
 	}
 
-	public override int GetHashCode()
-	{
-		return 0;
-	}
-
-	public override string ToString()
-	{
-		if (mTarget != null)
-			return mTarget.GetType() + "/" + mMethodName;
-		return mMethodName;
-	}
+	public override int GetHashCode() { return 0; }
 
 	public static void Execute(List<EventDelegate> list)
 	{
@@ -148,7 +90,11 @@ public class EventDelegate
 			EventDelegate del = list[i];
 			if (del != null)
 			{
-				del.Execute();
+				try
+				{
+					del.Execute();
+				}
+				catch (System.Exception ex) { Debug.LogException(ex); }
 				if (i >= list.Count)
 					break;
 				if (list[i] != del)
@@ -174,29 +120,7 @@ public class EventDelegate
 		return false;
 	}
 
-	public static EventDelegate Set(List<EventDelegate> list, Callback callback)
-	{
-		if (list == null)
-			return null;
-		EventDelegate del = new EventDelegate(callback);
-		list.Clear();
-		list.Add(del);
-		return del;
-	}
-
-	public static void Set(List<EventDelegate> list, EventDelegate del)
-	{
-		if (list != null)
-		{
-			list.Clear();
-			list.Add(del);
-		}
-	}
-
-	public static EventDelegate Add(List<EventDelegate> list, Callback callback)
-	{
-		return Add(list, callback, false);
-	}
+	public static EventDelegate Add(List<EventDelegate> list, Callback callback) { return Add(list, callback, false); }
 
 	public static EventDelegate Add(List<EventDelegate> list, Callback callback, bool oneShot)
 	{
@@ -209,55 +133,5 @@ public class EventDelegate
 		del.oneShot = oneShot;
 		list.Add(del);
 		return del;
-	}
-
-	public static void Add(List<EventDelegate> list, EventDelegate ev)
-	{
-		Add(list, ev, ev.oneShot);
-	}
-
-	public static void Add(List<EventDelegate> list, EventDelegate ev, bool oneShot)
-	{
-		if (list == null)
-			return;
-		foreach (EventDelegate existing in list)
-			if (existing != null && existing.Equals(ev))
-				return;
-		EventDelegate copy = new EventDelegate(ev.target, ev.methodName);
-		copy.mCachedCallback = ev.mCachedCallback;
-		copy.oneShot = oneShot;
-		list.Add(copy);
-	}
-
-	public static bool Remove(List<EventDelegate> list, Callback callback)
-	{
-		if (list != null)
-		{
-			for (int i = 0; i < list.Count; ++i)
-			{
-				if (list[i] != null && list[i].Equals(callback))
-				{
-					list.RemoveAt(i);
-					return true;
-				}
-			}
-		}
-		return false;
-	}
-
-	public static bool Remove(List<EventDelegate> list, EventDelegate ev)
-	{
-		if (list != null)
-		{
-			for (int i = 0; i < list.Count; ++i)
-			{
-				if (list[i] != null && list[i].Equals(ev))
-				{
-					list.RemoveAt(i);
-					return true;
-				}
-			}
-		}
-		return false;
 	}
 }

@@ -3,10 +3,7 @@ using UnityEngine;
 
 public static class NGUIMath
 {
-	public static float Lerp(float from, float to, float factor)
-	{
-		return from * (1f - factor) + to * factor;
-	}
+	public static float Lerp(float from, float to, float factor) { return from * (1f - factor) + to * factor; }
 
 	public static Vector2 GetPivotOffset(UIWidget.Pivot pv)
 	{
@@ -59,16 +56,6 @@ public static class NGUIMath
 		if (maxRect.y > maxArea.y)
 			offset.y -= maxRect.y - maxArea.y;
 		return offset;
-	}
-
-	public static Bounds CalculateRelativeWidgetBounds(Transform trans)
-	{
-		return CalculateRelativeWidgetBounds(trans, trans, false);
-	}
-
-	public static Bounds CalculateRelativeWidgetBounds(Transform trans, bool considerInactive)
-	{
-		return CalculateRelativeWidgetBounds(trans, trans, considerInactive);
 	}
 
 	public static Bounds CalculateRelativeWidgetBounds(Transform relativeTo, Transform content)

@@ -4,28 +4,15 @@ using UnityEngine;
 
 public static class NGUIText
 {
-	public enum Alignment
-	{
-		Automatic,
-		Left,
-		Center,
-		Right,
-		Justified,
-	}
+	public enum Alignment { Automatic, Left, Center, Right, Justified }
 
-	public enum SymbolStyle
-	{
-		None,
-		Normal,
-		Colored,
-	}
+	public enum SymbolStyle { None, Normal, Colored }
 
 	public class GlyphInfo
 	{
 		public Vector2 v0;
 		public Vector2 v1;
 		public float advance = 0f;
-		public int channel = 0;
 	}
 
 	public static UIFont bitmapFont;
@@ -54,10 +41,7 @@ public static class NGUIText
 	public static float baseline = 0f;
 	public static bool useSymbols = false;
 
-	public static void Update()
-	{
-		Update(true);
-	}
+	public static void Update() { Update(true); }
 
 	public static void Update(bool request)
 	{
@@ -103,20 +87,11 @@ public static class NGUIText
 		return -1;
 	}
 
-	static int HexByte(string text, int index)
-	{
-		return (Mathf.Max(0, Hex(text[index])) << 4) | Mathf.Max(0, Hex(text[index + 1]));
-	}
+	static int HexByte(string text, int index) { return (Mathf.Max(0, Hex(text[index])) << 4) | Mathf.Max(0, Hex(text[index + 1])); }
 
-	public static float ParseAlpha(string text, int index)
-	{
-		return Mathf.Clamp01(HexByte(text, index + 1) / 255f);
-	}
+	public static float ParseAlpha(string text, int index) { return Mathf.Clamp01(HexByte(text, index + 1) / 255f); }
 
-	public static Color ParseColor(string text, int offset)
-	{
-		return ParseColor24(text, offset);
-	}
+	public static Color ParseColor(string text, int offset) { return ParseColor24(text, offset); }
 
 	public static Color ParseColor24(string text, int offset)
 	{
@@ -128,30 +103,15 @@ public static class NGUIText
 		return new Color(HexByte(text, offset) / 255f, HexByte(text, offset + 2) / 255f, HexByte(text, offset + 4) / 255f, HexByte(text, offset + 6) / 255f);
 	}
 
-	static int Byte(float f)
-	{
-		return Mathf.Clamp(Mathf.RoundToInt(f * 255f), 0, 255);
-	}
+	static int Byte(float f) { return Mathf.Clamp(Mathf.RoundToInt(f * 255f), 0, 255); }
 
-	public static string EncodeColor(Color c)
-	{
-		return EncodeColor24(c);
-	}
+	public static string EncodeColor(Color c) { return EncodeColor24(c); }
 
-	public static string EncodeAlpha(float a)
-	{
-		return Byte(a).ToString("X2");
-	}
+	public static string EncodeAlpha(float a) { return Byte(a).ToString("X2"); }
 
-	public static string EncodeColor24(Color c)
-	{
-		return Byte(c.r).ToString("X2") + Byte(c.g).ToString("X2") + Byte(c.b).ToString("X2");
-	}
+	public static string EncodeColor24(Color c) { return Byte(c.r).ToString("X2") + Byte(c.g).ToString("X2") + Byte(c.b).ToString("X2"); }
 
-	public static string EncodeColor32(Color c)
-	{
-		return EncodeColor24(c) + Byte(c.a).ToString("X2");
-	}
+	public static string EncodeColor32(Color c) { return EncodeColor24(c) + Byte(c.a).ToString("X2"); }
 
 	internal static int SymbolLength(string text, int index)
 	{

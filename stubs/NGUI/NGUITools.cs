@@ -36,21 +36,11 @@ public static class NGUITools
 
 	public static Vector2 screenSize { get { return new Vector2(Screen.width, Screen.height); } }
 
-	public static string clipboard
-	{
-		get { return mClipboard; }
-		set { mClipboard = value ?? ""; }
-	}
+	public static string clipboard { get { return mClipboard; } set { mClipboard = value ?? ""; } }
 
-	public static AudioSource PlaySound(AudioClip clip)
-	{
-		return PlaySound(clip, 1f, 1f);
-	}
+	public static AudioSource PlaySound(AudioClip clip) { return PlaySound(clip, 1f, 1f); }
 
-	public static AudioSource PlaySound(AudioClip clip, float volume)
-	{
-		return PlaySound(clip, volume, 1f);
-	}
+	public static AudioSource PlaySound(AudioClip clip, float volume) { return PlaySound(clip, volume, 1f); }
 
 	public static AudioSource PlaySound(AudioClip clip, float volume, float pitch)
 	{
@@ -116,10 +106,7 @@ public static class NGUITools
 		return null;
 	}
 
-	public static void AddWidgetCollider(GameObject go)
-	{
-		AddWidgetCollider(go, false);
-	}
+	public static void AddWidgetCollider(GameObject go) { AddWidgetCollider(go, false); }
 
 	public static void AddWidgetCollider(GameObject go, bool considerInactive)
 	{
@@ -158,10 +145,7 @@ public static class NGUITools
 		}
 	}
 
-	public static void UpdateWidgetCollider(GameObject go)
-	{
-		UpdateWidgetCollider(go, false);
-	}
+	public static void UpdateWidgetCollider(GameObject go) { UpdateWidgetCollider(go, false); }
 
 	public static void UpdateWidgetCollider(GameObject go, bool considerInactive)
 	{
@@ -324,15 +308,9 @@ public static class NGUITools
 		}
 	}
 
-	public static UIPanel CreateUI(bool advanced3D)
-	{
-		return CreateUI(null, advanced3D, -1);
-	}
+	public static UIPanel CreateUI(bool advanced3D) { return CreateUI(null, advanced3D, -1); }
 
-	public static UIPanel CreateUI(bool advanced3D, int layer)
-	{
-		return CreateUI(null, advanced3D, layer);
-	}
+	public static UIPanel CreateUI(bool advanced3D, int layer) { return CreateUI(null, advanced3D, layer); }
 
 	public static UIPanel CreateUI(Transform trans, bool advanced3D, int layer)
 	{
@@ -402,21 +380,6 @@ public static class NGUITools
 	{
 		GameObject go = new GameObject();
 		if (parent != null)
-		{
-			Transform t = go.transform;
-			t.parent = parent.transform;
-			t.localPosition = Vector3.zero;
-			t.localRotation = Quaternion.identity;
-			t.localScale = Vector3.one;
-			go.layer = parent.layer;
-		}
-		return go;
-	}
-
-	public static GameObject AddChild(GameObject parent, GameObject prefab)
-	{
-		GameObject go = Object.Instantiate(prefab) as GameObject;
-		if (go != null && parent != null)
 		{
 			Transform t = go.transform;
 			t.parent = parent.transform;
@@ -533,10 +496,7 @@ public static class NGUITools
 		}
 	}
 
-	public static void SetActive(GameObject go, bool state)
-	{
-		SetActive(go, state, true);
-	}
+	public static void SetActive(GameObject go, bool state) { SetActive(go, state, true); }
 
 	public static void SetActive(GameObject go, bool state, bool compatibilityMode)
 	{
@@ -564,20 +524,11 @@ public static class NGUITools
 		}
 	}
 
-	public static bool GetActive(Behaviour mb)
-	{
-		return mb != null && mb.enabled && mb.gameObject.activeInHierarchy;
-	}
+	public static bool GetActive(Behaviour mb) { return mb != null && mb.enabled && mb.gameObject.activeInHierarchy; }
 
-	public static bool GetActive(GameObject go)
-	{
-		return go != null && go.activeInHierarchy;
-	}
+	public static bool GetActive(GameObject go) { return go != null && go.activeInHierarchy; }
 
-	public static void SetActiveSelf(GameObject go, bool state)
-	{
-		go.SetActive(state);
-	}
+	public static void SetActiveSelf(GameObject go, bool state) { go.SetActive(state); }
 
 	public static void SetLayer(GameObject go, int layer)
 	{
@@ -653,15 +604,9 @@ public static class NGUITools
 			r.ParentHasChanged();
 	}
 
-	public static Vector3[] GetSides(Camera cam)
-	{
-		return GetSides(cam, Mathf.Lerp(cam.nearClipPlane, cam.farClipPlane, 0.5f), null);
-	}
+	public static Vector3[] GetSides(Camera cam) { return GetSides(cam, Mathf.Lerp(cam.nearClipPlane, cam.farClipPlane, 0.5f), null); }
 
-	public static Vector3[] GetSides(Camera cam, float depth)
-	{
-		return GetSides(cam, depth, null);
-	}
+	public static Vector3[] GetSides(Camera cam, float depth) { return GetSides(cam, depth, null); }
 
 	public static Vector3[] GetSides(Camera cam, Transform relativeTo)
 	{
@@ -678,10 +623,7 @@ public static class NGUITools
 		return GetWorldCorners(cam, Mathf.Lerp(cam.nearClipPlane, cam.farClipPlane, 0.5f), null);
 	}
 
-	public static Vector3[] GetWorldCorners(Camera cam, float depth)
-	{
-		return GetWorldCorners(cam, depth, null);
-	}
+	public static Vector3[] GetWorldCorners(Camera cam, float depth) { return GetWorldCorners(cam, depth, null); }
 
 	public static Vector3[] GetWorldCorners(Camera cam, Transform relativeTo)
 	{

@@ -3,20 +3,9 @@ using UnityEngine;
 
 public class PropertyBinding : MonoBehaviour
 {
-	public enum UpdateCondition
-	{
-		OnStart,
-		OnUpdate,
-		OnLateUpdate,
-		OnFixedUpdate,
-	}
+	public enum UpdateCondition { OnStart, OnUpdate, OnLateUpdate, OnFixedUpdate }
 
-	public enum Direction
-	{
-		SourceUpdatesTarget,
-		TargetUpdatesSource,
-		BiDirectional,
-	}
+	public enum Direction { SourceUpdatesTarget, TargetUpdatesSource, BiDirectional }
 
 	public PropertyReference source;
 	public PropertyReference target;

@@ -122,10 +122,7 @@ public class PropertyReference
 		return Convert(ref temp, from, to);
 	}
 
-	public static bool Convert(object value, Type to)
-	{
-		return Convert(ref value, value != null ? value.GetType() : to, to);
-	}
+	public static bool Convert(object value, Type to) { return Convert(ref value, value != null ? value.GetType() : to, to); }
 
 	static bool Convert(ref object value, Type from, Type to)
 	{

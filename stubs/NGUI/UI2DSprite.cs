@@ -7,18 +7,7 @@ public class UI2DSprite : UIBasicSprite
 	Shader mShader;
 	Vector4 mBorder = Vector4.zero;
 
-	public Sprite sprite2D
-	{
-		get { return mSprite; }
-		set
-		{
-			if (mSprite != value)
-			{
-				mSprite = value;
-				MarkAsChanged();
-			}
-		}
-	}
+	public Sprite sprite2D { get { return mSprite; } set { if (mSprite != value) { mSprite = value; MarkAsChanged(); } } }
 
 	public override Material material
 	{
@@ -48,10 +37,7 @@ public class UI2DSprite : UIBasicSprite
 		}
 	}
 
-	public override Texture mainTexture
-	{
-		get { return mSprite != null ? mSprite.texture : (mMat != null ? mMat.mainTexture : null); }
-	}
+	public override Texture mainTexture { get { return mSprite != null ? mSprite.texture : (mMat != null ? mMat.mainTexture : null); } }
 
 	public override bool premultipliedAlpha
 	{

@@ -96,10 +96,7 @@ public class UIAtlas : MonoBehaviour
 		return null;
 	}
 
-	public void SortAlphabetically()
-	{
-		mSprites.Sort((s1, s2) => string.CompareOrdinal(s1.name, s2.name));
-	}
+	public void SortAlphabetically() { mSprites.Sort((s1, s2) => string.CompareOrdinal(s1.name, s2.name)); }
 
 	public static bool CheckIfRelated(UIAtlas a, UIAtlas b)
 	{

@@ -3,38 +3,13 @@ using UnityEngine;
 
 public abstract class UIBasicSprite : UIWidget
 {
-	public enum Type
-	{
-		Simple,
-		Sliced,
-		Tiled,
-		Filled,
-		Advanced,
-	}
+	public enum Type { Simple, Sliced, Tiled, Filled, Advanced }
 
-	public enum FillDirection
-	{
-		Horizontal,
-		Vertical,
-		Radial90,
-		Radial180,
-		Radial360,
-	}
+	public enum FillDirection { Horizontal, Vertical, Radial90, Radial180, Radial360 }
 
-	public enum AdvancedType
-	{
-		Invisible,
-		Sliced,
-		Tiled,
-	}
+	public enum AdvancedType { Invisible, Sliced, Tiled }
 
-	public enum Flip
-	{
-		Nothing,
-		Horizontally,
-		Vertically,
-		Both,
-	}
+	public enum Flip { Nothing, Horizontally, Vertically, Both }
 
 	protected Type mType = Type.Simple;
 	protected FillDirection mFillDirection = FillDirection.Radial360;
@@ -48,43 +23,14 @@ public abstract class UIBasicSprite : UIWidget
 	public AdvancedType bottomType = AdvancedType.Sliced;
 	public AdvancedType topType = AdvancedType.Sliced;
 
-	public virtual Type type
-	{
-		get { return mType; }
-		set
-		{
-			if (mType != value)
-			{
-				mType = value;
-				MarkAsChanged();
-			}
-		}
-	}
+	public virtual Type type { get { return mType; } set { if (mType != value) { mType = value; MarkAsChanged(); } } }
 
-	public Flip flip
-	{
-		get { return mFlip; }
-		set
-		{
-			if (mFlip != value)
-			{
-				mFlip = value;
-				MarkAsChanged();
-			}
-		}
-	}
+	public Flip flip { get { return mFlip; } set { if (mFlip != value) { mFlip = value; MarkAsChanged(); } } }
 
 	public FillDirection fillDirection
 	{
 		get { return mFillDirection; }
-		set
-		{
-			if (mFillDirection != value)
-			{
-				mFillDirection = value;
-				mChanged = true;
-			}
-		}
+		set { if (mFillDirection != value) { mFillDirection = value; mChanged = true; } }
 	}
 
 	public float fillAmount
@@ -127,18 +73,7 @@ public abstract class UIBasicSprite : UIWidget
 		return Mathf.Max(baseMin, ((min & 1) == 1) ? min + 1 : min);
 	}
 
-	public bool invert
-	{
-		get { return mInvert; }
-		set
-		{
-			if (mInvert != value)
-			{
-				mInvert = value;
-				mChanged = true;
-			}
-		}
-	}
+	public bool invert { get { return mInvert; } set { if (mInvert != value) { mInvert = value; mChanged = true; } } }
 
 	public bool hasBorder
 	{

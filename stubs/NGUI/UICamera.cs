@@ -4,20 +4,9 @@ using UnityEngine;
 
 public class UICamera : MonoBehaviour
 {
-	public enum ControlScheme
-	{
-		Mouse,
-		Touch,
-		Controller,
-	}
+	public enum ControlScheme { Mouse, Touch, Controller }
 
-	public enum EventType
-	{
-		World_3D,
-		UI_3D,
-		World_2D,
-		UI_2D,
-	}
+	public enum EventType { World_3D, UI_3D, World_2D, UI_2D }
 
 	public class MouseOrTouch
 	{
@@ -163,10 +152,7 @@ public class UICamera : MonoBehaviour
 		return false;
 	}
 
-	public static bool IsHighlighted(GameObject go)
-	{
-		return hoveredObject == go;
-	}
+	public static bool IsHighlighted(GameObject go) { return hoveredObject == go; }
 
 	public static UICamera FindCameraForLayer(int layer)
 	{
@@ -190,10 +176,7 @@ public class UICamera : MonoBehaviour
 		}
 	}
 
-	public static MouseOrTouch GetMouse(int button)
-	{
-		return mMouse[button];
-	}
+	public static MouseOrTouch GetMouse(int button) { return mMouse[button]; }
 
 	public static MouseOrTouch GetTouch(int id)
 	{
@@ -208,10 +191,7 @@ public class UICamera : MonoBehaviour
 		return touch;
 	}
 
-	public static void RemoveTouch(int id)
-	{
-		mTouches.Remove(id);
-	}
+	public static void RemoveTouch(int id) { mTouches.Remove(id); }
 
 	void Awake()
 	{
@@ -233,8 +213,5 @@ public class UICamera : MonoBehaviour
 		});
 	}
 
-	void OnDisable()
-	{
-		list.Remove(this);
-	}
+	void OnDisable() { list.Remove(this); }
 }

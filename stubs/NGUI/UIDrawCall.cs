@@ -3,10 +3,5 @@ using UnityEngine;
 
 public class UIDrawCall : MonoBehaviour
 {
-	public enum Clipping
-	{
-		None = 0,
-		SoftClip = 3,
-		ConstrainButDontClip = 4,
-	}
+	public enum Clipping { None = 0, SoftClip = 3, ConstrainButDontClip = 4 }
 }

@@ -26,23 +26,11 @@ public class UIFont : MonoBehaviour
 		}
 	}
 
-	public BMFont bmFont
-	{
-		get { return F.mFont; }
-		set { F.mFont = value; }
-	}
+	public BMFont bmFont { get { return F.mFont; } set { F.mFont = value; } }
 
-	public int texWidth
-	{
-		get { return F.mFont != null ? F.mFont.texWidth : 1; }
-		set { if (F.mFont != null) F.mFont.texWidth = value; }
-	}
+	public int texWidth { get { return F.mFont != null ? F.mFont.texWidth : 1; } set { if (F.mFont != null) F.mFont.texWidth = value; } }
 
-	public int texHeight
-	{
-		get { return F.mFont != null ? F.mFont.texHeight : 1; }
-		set { if (F.mFont != null) F.mFont.texHeight = value; }
-	}
+	public int texHeight { get { return F.mFont != null ? F.mFont.texHeight : 1; } set { if (F.mFont != null) F.mFont.texHeight = value; } }
 
 	public bool hasSymbols { get { return F.mSymbols != null && F.mSymbols.Count != 0; } }
 
@@ -93,15 +81,9 @@ public class UIFont : MonoBehaviour
 		return mat != null && mat.shader != null && mat.shader.name.Contains(part);
 	}
 
-	public bool premultipliedAlphaShader
-	{
-		get { return F.mAtlas != null ? F.mAtlas.premultipliedAlpha : ShaderNamed("Premultiplied"); }
-	}
+	public bool premultipliedAlphaShader { get { return F.mAtlas != null ? F.mAtlas.premultipliedAlpha : ShaderNamed("Premultiplied"); } }
 
-	public bool packedFontShader
-	{
-		get { return F.mAtlas == null && ShaderNamed("Packed"); }
-	}
+	public bool packedFontShader { get { return F.mAtlas == null && ShaderNamed("Packed"); } }
 
 	public Texture2D texture
 	{
@@ -143,11 +125,7 @@ public class UIFont : MonoBehaviour
 
 	public bool isValid { get { return F.mDynamicFont != null || F.mFont.isValid; } }
 
-	public int size
-	{
-		get { return defaultSize; }
-		set { defaultSize = value; }
-	}
+	public int size { get { return defaultSize; } set { defaultSize = value; } }
 
 	public int defaultSize
 	{

@@ -7,8 +7,5 @@ public class UIGeometry
 
 	public bool hasVertices { get { return verts.size > 0; } }
 
-	public void Clear()
-	{
-		verts.Clear();
-	}
+	public void Clear() { verts.Clear(); }
 }

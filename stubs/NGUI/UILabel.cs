@@ -3,27 +3,11 @@ using UnityEngine;
 
 public class UILabel : UIWidget
 {
-	public enum Effect
-	{
-		None,
-		Shadow,
-		Outline,
-	}
+	public enum Effect { None, Shadow, Outline }
 
-	public enum Overflow
-	{
-		ShrinkContent,
-		ClampContent,
-		ResizeFreely,
-		ResizeHeight,
-	}
+	public enum Overflow { ShrinkContent, ClampContent, ResizeFreely, ResizeHeight }
 
-	public enum Crispness
-	{
-		Never,
-		OnDesktop,
-		Always,
-	}
+	public enum Crispness { Never, OnDesktop, Always }
 
 	static readonly char[] mSeparators = { ' ', ',', '.', '\n', '\t', '\r' };
 
@@ -60,21 +44,10 @@ public class UILabel : UIWidget
 				return mFont.material;
 			return mTrueTypeFont != null ? mTrueTypeFont.material : null;
 		}
-		set
-		{
-			if (mMat != value)
-			{
-				mMat = value;
-				MarkAsChanged();
-			}
-		}
+		set { if (mMat != value) { mMat = value; MarkAsChanged(); } }
 	}
 
-	public UIFont font
-	{
-		get { return bitmapFont; }
-		set { bitmapFont = value; }
-	}
+	public UIFont font { get { return bitmapFont; } set { bitmapFont = value; } }
 
 	public UIFont bitmapFont
 	{
@@ -129,16 +102,9 @@ public class UILabel : UIWidget
 		}
 	}
 
-	public Color textColor
-	{
-		get { return color; }
-		set { color = value; }
-	}
+	public Color textColor { get { return color; } set { color = value; } }
 
-	public int defaultFontSize
-	{
-		get { return trueTypeFont != null ? mFontSize : (mFont != null ? mFont.defaultSize : mFontSize); }
-	}
+	public int defaultFontSize { get { return trueTypeFont != null ? mFontSize : (mFont != null ? mFont.defaultSize : mFontSize); } }
 
 	public int fontSize
 	{
@@ -154,11 +120,7 @@ public class UILabel : UIWidget
 		}
 	}
 
-	public FontStyle fontStyle
-	{
-		get { return mFontStyle; }
-		set { if (mFontStyle != value) { mFontStyle = value; MarkAsChanged(); } }
-	}
+	public FontStyle fontStyle { get { return mFontStyle; } set { if (mFontStyle != value) { mFontStyle = value; MarkAsChanged(); } } }
 
 	public NGUIText.Alignment alignment
 	{
@@ -172,11 +134,7 @@ public class UILabel : UIWidget
 		set { if (mApplyGradient != value) { mApplyGradient = value; MarkAsChanged(); } }
 	}
 
-	public Color gradientTop
-	{
-		get { return mGradientTop; }
-		set { if (mGradientTop != value) { mGradientTop = value; MarkAsChanged(); } }
-	}
+	public Color gradientTop { get { return mGradientTop; } set { if (mGradientTop != value) { mGradientTop = value; MarkAsChanged(); } } }
 
 	public Color gradientBottom
 	{
@@ -184,23 +142,11 @@ public class UILabel : UIWidget
 		set { if (mGradientBottom != value) { mGradientBottom = value; MarkAsChanged(); } }
 	}
 
-	public int spacingX
-	{
-		get { return mSpacingX; }
-		set { if (mSpacingX != value) { mSpacingX = value; MarkAsChanged(); } }
-	}
+	public int spacingX { get { return mSpacingX; } set { if (mSpacingX != value) { mSpacingX = value; MarkAsChanged(); } } }
 
-	public int spacingY
-	{
-		get { return mSpacingY; }
-		set { if (mSpacingY != value) { mSpacingY = value; MarkAsChanged(); } }
-	}
+	public int spacingY { get { return mSpacingY; } set { if (mSpacingY != value) { mSpacingY = value; MarkAsChanged(); } } }
 
-	public bool supportEncoding
-	{
-		get { return mEncoding; }
-		set { if (mEncoding != value) { mEncoding = value; MarkAsChanged(); } }
-	}
+	public bool supportEncoding { get { return mEncoding; } set { if (mEncoding != value) { mEncoding = value; MarkAsChanged(); } } }
 
 	public NGUIText.SymbolStyle symbolStyle
 	{
@@ -208,23 +154,11 @@ public class UILabel : UIWidget
 		set { if (mSymbols != value) { mSymbols = value; MarkAsChanged(); } }
 	}
 
-	public Overflow overflowMethod
-	{
-		get { return mOverflow; }
-		set { if (mOverflow != value) { mOverflow = value; MarkAsChanged(); } }
-	}
+	public Overflow overflowMethod { get { return mOverflow; } set { if (mOverflow != value) { mOverflow = value; MarkAsChanged(); } } }
 
-	public int lineWidth
-	{
-		get { return width; }
-		set { width = value; }
-	}
+	public int lineWidth { get { return width; } set { width = value; } }
 
-	public int lineHeight
-	{
-		get { return height; }
-		set { height = value; }
-	}
+	public int lineHeight { get { return height; } set { height = value; } }
 
 	public bool multiLine
 	{
@@ -238,17 +172,9 @@ public class UILabel : UIWidget
 		set { if (mMaxLineCount != value) { mMaxLineCount = Mathf.Max(value, 0); MarkAsChanged(); } }
 	}
 
-	public Effect effectStyle
-	{
-		get { return mEffectStyle; }
-		set { if (mEffectStyle != value) { mEffectStyle = value; MarkAsChanged(); } }
-	}
+	public Effect effectStyle { get { return mEffectStyle; } set { if (mEffectStyle != value) { mEffectStyle = value; MarkAsChanged(); } } }
 
-	public Color effectColor
-	{
-		get { return mEffectColor; }
-		set { if (mEffectColor != value) { mEffectColor = value; MarkAsChanged(); } }
-	}
+	public Color effectColor { get { return mEffectColor; } set { if (mEffectColor != value) { mEffectColor = value; MarkAsChanged(); } } }
 
 	public Vector2 effectDistance
 	{
@@ -262,10 +188,7 @@ public class UILabel : UIWidget
 		set { if (value) overflowMethod = Overflow.ShrinkContent; }
 	}
 
-	public override bool isAnchoredHorizontally
-	{
-		get { return base.isAnchoredHorizontally || mOverflow == Overflow.ResizeFreely; }
-	}
+	public override bool isAnchoredHorizontally { get { return base.isAnchoredHorizontally || mOverflow == Overflow.ResizeFreely; } }
 
 	public override bool isAnchoredVertically
 	{
@@ -327,10 +250,7 @@ public class UILabel : UIWidget
 			mHeight = Even(Mathf.Max(minHeight, Mathf.RoundToInt(mCalculatedSize.y)));
 	}
 
-	static int Even(int v)
-	{
-		return (v & 1) == 1 ? v + 1 : v;
-	}
+	static int Even(int v) { return (v & 1) == 1 ? v + 1 : v; }
 
 	public override void MakePixelPerfect()
 	{
@@ -389,15 +309,9 @@ public class UILabel : UIWidget
 		return index;
 	}
 
-	public string GetWordAtPosition(Vector3 worldPos)
-	{
-		return GetWordAtCharacterIndex(GetCharacterIndexAtPosition(worldPos));
-	}
+	public string GetWordAtPosition(Vector3 worldPos) { return GetWordAtCharacterIndex(GetCharacterIndexAtPosition(worldPos)); }
 
-	public string GetWordAtPosition(Vector2 localPos)
-	{
-		return GetWordAtCharacterIndex(GetCharacterIndexAtPosition(localPos));
-	}
+	public string GetWordAtPosition(Vector2 localPos) { return GetWordAtCharacterIndex(GetCharacterIndexAtPosition(localPos)); }
 
 	public string GetWordAtCharacterIndex(int characterIndex)
 	{
@@ -413,15 +327,9 @@ public class UILabel : UIWidget
 		return null;
 	}
 
-	public string GetUrlAtPosition(Vector3 worldPos)
-	{
-		return GetUrlAtCharacterIndex(GetCharacterIndexAtPosition(worldPos));
-	}
+	public string GetUrlAtPosition(Vector3 worldPos) { return GetUrlAtCharacterIndex(GetCharacterIndexAtPosition(worldPos)); }
 
-	public string GetUrlAtPosition(Vector2 localPos)
-	{
-		return GetUrlAtCharacterIndex(GetCharacterIndexAtPosition(localPos));
-	}
+	public string GetUrlAtPosition(Vector2 localPos) { return GetUrlAtCharacterIndex(GetCharacterIndexAtPosition(localPos)); }
 
 	public string GetUrlAtCharacterIndex(int characterIndex)
 	{
@@ -441,15 +349,9 @@ public class UILabel : UIWidget
 		return null;
 	}
 
-	public int GetCharacterIndex(Vector3 worldPos)
-	{
-		return GetCharacterIndexAtPosition(worldPos);
-	}
+	public int GetCharacterIndex(Vector3 worldPos) { return GetCharacterIndexAtPosition(worldPos); }
 
-	public int GetCharacterIndex(Vector2 localPos)
-	{
-		return GetCharacterIndexAtPosition(localPos);
-	}
+	public int GetCharacterIndex(Vector2 localPos) { return GetCharacterIndexAtPosition(localPos); }
 
 	public int GetCharacterIndex(int currentIndex, KeyCode key)
 	{

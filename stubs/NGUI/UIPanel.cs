@@ -4,12 +4,7 @@ using UnityEngine;
 
 public class UIPanel : UIRect
 {
-	public enum RenderQueue
-	{
-		Automatic,
-		StartAt,
-		Explicit,
-	}
+	public enum RenderQueue { Automatic, StartAt, Explicit }
 
 	public delegate void OnClippingMoved(UIPanel panel);
 
@@ -47,36 +42,14 @@ public class UIPanel : UIRect
 
 	public override bool canBeAnchored { get { return mClipping != UIDrawCall.Clipping.None; } }
 
-	public override float alpha
-	{
-		get { return mAlpha; }
-		set { mAlpha = Mathf.Clamp01(value); }
-	}
+	public override float alpha { get { return mAlpha; } set { mAlpha = Mathf.Clamp01(value); } }
 
-	public int depth
-	{
-		get { return mDepth; }
-		set
-		{
-			if (mDepth != value)
-			{
-				mDepth = value;
-				list.Sort(CompareFunc);
-			}
-		}
-	}
+	public int depth { get { return mDepth; } set { if (mDepth != value) { mDepth = value; list.Sort(CompareFunc); } } }
 
 	public int sortingOrder
 	{
 		get { return mSortingOrder; }
-		set
-		{
-			if (mSortingOrder != value)
-			{
-				mSortingOrder = value;
-				list.Sort(CompareFunc);
-			}
-		}
+		set { if (mSortingOrder != value) { mSortingOrder = value; list.Sort(CompareFunc); } }
 	}
 
 	public float width { get { return GetViewSize().x; } }
@@ -89,11 +62,7 @@ public class UIPanel : UIRect
 
 	public Vector3 drawCallOffset { get { return Vector3.zero; } }
 
-	public UIDrawCall.Clipping clipping
-	{
-		get { return mClipping; }
-		set { mClipping = value; }
-	}
+	public UIDrawCall.Clipping clipping { get { return mClipping; } set { mClipping = value; } }
 
 	public UIPanel parentPanel
 	{
@@ -156,11 +125,7 @@ public class UIPanel : UIRect
 		}
 	}
 
-	public Vector2 clipSoftness
-	{
-		get { return mClipSoftness; }
-		set { mClipSoftness = value; }
-	}
+	public Vector2 clipSoftness { get { return mClipSoftness; } set { mClipSoftness = value; } }
 
 	public override Vector3[] localCorners
 	{
@@ -279,20 +244,11 @@ public class UIPanel : UIRect
 		return false;
 	}
 
-	public void SetDirty()
-	{
-		mChanged = true;
-	}
+	public void SetDirty() { mChanged = true; }
 
-	public void SortWidgets()
-	{
-		widgets.Sort(UIWidget.PanelCompareFunc);
-	}
+	public void SortWidgets() { widgets.Sort(UIWidget.PanelCompareFunc); }
 
-	public UIDrawCall FindDrawCall(UIWidget w)
-	{
-		return w != null ? w.drawCall : null;
-	}
+	public UIDrawCall FindDrawCall(UIWidget w) { return w != null ? w.drawCall : null; }
 
 	public void AddWidget(UIWidget w)
 	{
@@ -303,15 +259,9 @@ public class UIPanel : UIRect
 		}
 	}
 
-	public void RemoveWidget(UIWidget w)
-	{
-		widgets.Remove(w);
-	}
+	public void RemoveWidget(UIWidget w) { widgets.Remove(w); }
 
-	public void Refresh()
-	{
-		SortWidgets();
-	}
+	public void Refresh() { SortWidgets(); }
 
 	public virtual Vector3 CalculateConstrainOffset(Vector2 min, Vector2 max)
 	{
@@ -345,15 +295,9 @@ public class UIPanel : UIRect
 		return false;
 	}
 
-	public static UIPanel Find(Transform trans)
-	{
-		return Find(trans, false, -1);
-	}
+	public static UIPanel Find(Transform trans) { return Find(trans, false, -1); }
 
-	public static UIPanel Find(Transform trans, bool createIfMissing)
-	{
-		return Find(trans, createIfMissing, -1);
-	}
+	public static UIPanel Find(Transform trans, bool createIfMissing) { return Find(trans, createIfMissing, -1); }
 
 	public static UIPanel Find(Transform trans, bool createIfMissing, int layer)
 	{

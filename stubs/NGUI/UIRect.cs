@@ -13,10 +13,7 @@ public abstract class UIRect : MonoBehaviour
 
 		public AnchorPoint() { }
 
-		public AnchorPoint(float relative)
-		{
-			this.relative = relative;
-		}
+		public AnchorPoint(float relative) { this.relative = relative; }
 
 		public Vector3[] GetSides(Transform relativeTo)
 		{
@@ -31,12 +28,7 @@ public abstract class UIRect : MonoBehaviour
 		}
 	}
 
-	public enum AnchorUpdate
-	{
-		OnEnable,
-		OnUpdate,
-		OnStart,
-	}
+	public enum AnchorUpdate { OnEnable, OnUpdate, OnStart }
 
 	public AnchorPoint leftAnchor = new AnchorPoint();
 	public AnchorPoint rightAnchor = new AnchorPoint(1f);
@@ -65,10 +57,7 @@ public abstract class UIRect : MonoBehaviour
 		}
 	}
 
-	public bool isFullyAnchored
-	{
-		get { return leftAnchor.target && rightAnchor.target && topAnchor.target && bottomAnchor.target; }
-	}
+	public bool isFullyAnchored { get { return leftAnchor.target && rightAnchor.target && topAnchor.target && bottomAnchor.target; } }
 
 	public virtual bool isAnchoredHorizontally { get { return leftAnchor.target || rightAnchor.target; } }
 
@@ -76,15 +65,9 @@ public abstract class UIRect : MonoBehaviour
 
 	public virtual bool canBeAnchored { get { return true; } }
 
-	public UIRect parent
-	{
-		get { return cachedTransform.parent == null ? null : NGUITools.FindInParents<UIRect>(cachedTransform.parent); }
-	}
+	public UIRect parent { get { return cachedTransform.parent == null ? null : NGUITools.FindInParents<UIRect>(cachedTransform.parent); } }
 
-	public UIRoot root
-	{
-		get { return NGUITools.FindInParents<UIRoot>(cachedTransform); }
-	}
+	public UIRoot root { get { return NGUITools.FindInParents<UIRoot>(cachedTransform); } }
 
 	public bool isAnchored
 	{
@@ -149,10 +132,7 @@ public abstract class UIRect : MonoBehaviour
 			OnInit();
 	}
 
-	protected virtual void OnInit()
-	{
-		mChanged = true;
-	}
+	protected virtual void OnInit() { mChanged = true; }
 
 	protected virtual void OnDisable() { }
 
@@ -193,10 +173,7 @@ public abstract class UIRect : MonoBehaviour
 		UpdateAnchors();
 	}
 
-	public void SetAnchor(GameObject go)
-	{
-		SetAnchor(go != null ? go.transform : null);
-	}
+	public void SetAnchor(GameObject go) { SetAnchor(go != null ? go.transform : null); }
 
 	public void SetAnchor(GameObject go, int left, int bottom, int right, int top)
 	{
@@ -231,10 +208,7 @@ public abstract class UIRect : MonoBehaviour
 
 	public abstract void SetRect(float x, float y, float width, float height);
 
-	public virtual void ParentHasChanged()
-	{
-		mChanged = true;
-	}
+	public virtual void ParentHasChanged() { mChanged = true; }
 
 	protected abstract void OnStart();
 

@@ -4,12 +4,7 @@ using UnityEngine;
 
 public class UIRoot : MonoBehaviour
 {
-	public enum Scaling
-	{
-		PixelPerfect,
-		FixedSize,
-		FixedSizeOnMobiles,
-	}
+	public enum Scaling { PixelPerfect, FixedSize, FixedSizeOnMobiles }
 
 	internal static List<UIRoot> list = new List<UIRoot>();
 
@@ -67,15 +62,9 @@ public class UIRoot : MonoBehaviour
 		return 1f;
 	}
 
-	void OnEnable()
-	{
-		list.Add(this);
-	}
+	void OnEnable() { list.Add(this); }
 
-	void OnDisable()
-	{
-		list.Remove(this);
-	}
+	void OnDisable() { list.Remove(this); }
 
 	void Start()
 	{

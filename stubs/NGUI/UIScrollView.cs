@@ -120,11 +120,6 @@ public class UIScrollView : MonoBehaviour
 		return Mathf.RoundToInt(size - (axis == 0 ? mPanel.width : mPanel.height));
 	}
 
-	void Awake()
-	{
-		Cache();
-	}
-
 	void OnEnable()
 	{
 		list.Add(this);

@@ -13,10 +13,7 @@ public class UISprite : UIBasicSprite
 	public float customUOffset = 0f;
 	public float customVOffset = 0f;
 
-	public override Material material
-	{
-		get { return mAtlas != null ? mAtlas.spriteMaterial : null; }
-	}
+	public override Material material { get { return mAtlas != null ? mAtlas.spriteMaterial : null; } }
 
 	public UIAtlas atlas
 	{

@@ -16,37 +16,15 @@ public class UISpriteAnimation : MonoBehaviour
 
 	public int frames { get { return mSpriteNames.Count; } }
 
-	public int framesPerSecond
-	{
-		get { return mFPS; }
-		set { mFPS = value; }
-	}
+	public int framesPerSecond { get { return mFPS; } set { mFPS = value; } }
 
-	public string namePrefix
-	{
-		get { return mPrefix; }
-		set
-		{
-			if (mPrefix != value)
-			{
-				mPrefix = value;
-				RebuildSpriteList();
-			}
-		}
-	}
+	public string namePrefix { get { return mPrefix; } set { if (mPrefix != value) { mPrefix = value; RebuildSpriteList(); } } }
 
-	public bool loop
-	{
-		get { return mLoop; }
-		set { mLoop = value; }
-	}
+	public bool loop { get { return mLoop; } set { mLoop = value; } }
 
 	public bool isPlaying { get { return mActive; } }
 
-	protected virtual void Start()
-	{
-		RebuildSpriteList();
-	}
+	protected virtual void Start() { RebuildSpriteList(); }
 
 	protected virtual void Update()
 	{

@@ -51,8 +51,5 @@ public class UISpriteData
 		SetPadding(sd.paddingLeft, sd.paddingBottom, sd.paddingRight, sd.paddingTop);
 	}
 
-	public void CopyBorderFrom(UISpriteData sd)
-	{
-		SetBorder(sd.borderLeft, sd.borderBottom, sd.borderRight, sd.borderTop);
-	}
+	public void CopyBorderFrom(UISpriteData sd) { SetBorder(sd.borderLeft, sd.borderBottom, sd.borderRight, sd.borderTop); }
 }

@@ -3,16 +3,7 @@ using UnityEngine;
 
 public class UIStretch : MonoBehaviour
 {
-	public enum Style
-	{
-		None,
-		Horizontal,
-		Vertical,
-		Both,
-		BasedOnHeight,
-		FillKeepingRatio,
-		FitInternalKeepingRatio,
-	}
+	public enum Style { None, Horizontal, Vertical, Both, BasedOnHeight, FillKeepingRatio, FitInternalKeepingRatio }
 
 	public Camera uiCamera = null;
 	public GameObject container = null;

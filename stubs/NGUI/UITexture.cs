@@ -11,14 +11,7 @@ public class UITexture : UIBasicSprite
 	public override Texture mainTexture
 	{
 		get { return mTexture != null ? mTexture : (mMat != null ? mMat.mainTexture : null); }
-		set
-		{
-			if (mTexture != value)
-			{
-				mTexture = value;
-				MarkAsChanged();
-			}
-		}
+		set { if (mTexture != value) { mTexture = value; MarkAsChanged(); } }
 	}
 
 	public override Material material

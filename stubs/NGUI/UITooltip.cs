@@ -16,15 +16,9 @@ public class UITooltip : MonoBehaviour
 
 	public static bool isVisible { get { return mInstance != null && mInstance.mTarget == 1f; } }
 
-	void Awake()
-	{
-		mInstance = this;
-	}
+	void Awake() { mInstance = this; }
 
-	void OnDestroy()
-	{
-		mInstance = null;
-	}
+	void OnDestroy() { mInstance = null; }
 
 	void Update()
 	{

@@ -3,25 +3,9 @@ using UnityEngine;
 
 public class UIWidget : UIRect
 {
-	public enum Pivot
-	{
-		TopLeft,
-		Top,
-		TopRight,
-		Left,
-		Center,
-		Right,
-		BottomLeft,
-		Bottom,
-		BottomRight,
-	}
+	public enum Pivot { TopLeft, Top, TopRight, Left, Center, Right, BottomLeft, Bottom, BottomRight }
 
-	public enum AspectRatioSource
-	{
-		Free,
-		BasedOnWidth,
-		BasedOnHeight,
-	}
+	public enum AspectRatioSource { Free, BasedOnWidth, BasedOnHeight }
 
 	protected Color mColor = Color.white;
 	protected Pivot mPivot = Pivot.Center;
@@ -43,11 +27,7 @@ public class UIWidget : UIRect
 	public UIDrawCall drawCall;
 	public GameObject modelGameObject;
 
-	public Vector4 drawRegion
-	{
-		get { return mDrawRegion; }
-		set { mDrawRegion = value; MarkAsChanged(); }
-	}
+	public Vector4 drawRegion { get { return mDrawRegion; } set { mDrawRegion = value; MarkAsChanged(); } }
 
 	public Vector2 pivotOffset { get { return NGUIMath.GetPivotOffset(pivot); } }
 
@@ -89,18 +69,7 @@ public class UIWidget : UIRect
 		}
 	}
 
-	public override float alpha
-	{
-		get { return mColor.a; }
-		set
-		{
-			if (mColor.a != value)
-			{
-				mColor.a = value;
-				Invalidate(true);
-			}
-		}
-	}
+	public override float alpha { get { return mColor.a; } set { if (mColor.a != value) { mColor.a = value; Invalidate(true); } } }
 
 	public bool isVisible
 	{
@@ -238,11 +207,7 @@ public class UIWidget : UIRect
 		}
 	}
 
-	public virtual Material material
-	{
-		get { return mMat; }
-		set { mMat = value; }
-	}
+	public virtual Material material { get { return mMat; } set { mMat = value; } }
 
 	public virtual Texture mainTexture
 	{
@@ -258,20 +223,13 @@ public class UIWidget : UIRect
 
 	public Vector2 relativeSize { get { return Vector2.one; } }
 
-	public bool hasBoxCollider
-	{
-		get { return GetComponent<BoxCollider>() != null || GetComponent<BoxCollider2D>() != null; }
-	}
+	public bool hasBoxCollider { get { return GetComponent<BoxCollider>() != null || GetComponent<BoxCollider2D>() != null; } }
 
 	public virtual int minWidth { get { return 2; } }
 
 	public virtual int minHeight { get { return 2; } }
 
-	public virtual Vector4 border
-	{
-		get { return Vector4.zero; }
-		set { }
-	}
+	public virtual Vector4 border { get { return Vector4.zero; } set { } }
 
 	public void SetDimensions(int w, int h)
 	{
@@ -379,10 +337,7 @@ public class UIWidget : UIRect
 		return leftMat.GetInstanceID() < rightMat.GetInstanceID() ? -1 : 1;
 	}
 
-	public Bounds CalculateBounds()
-	{
-		return CalculateBounds(null);
-	}
+	public Bounds CalculateBounds() { return CalculateBounds(null); }
 
 	public Bounds CalculateBounds(Transform relativeParent)
 	{
@@ -396,10 +351,7 @@ public class UIWidget : UIRect
 		return b;
 	}
 
-	public void SetDirty()
-	{
-		mChanged = true;
-	}
+	public void SetDirty() { mChanged = true; }
 
 	public virtual void MarkAsChanged()
 	{
@@ -459,10 +411,7 @@ public class UIWidget : UIRect
 		return false;
 	}
 
-	public bool UpdateTransform(int frame)
-	{
-		return false;
-	}
+	public bool UpdateTransform(int frame) { return false; }
 
 	public bool UpdateGeometry(int frame)
 	{
@@ -493,15 +442,9 @@ public class UIWidget : UIRect
 		base.OnDisable();
 	}
 
-	void OnDestroy()
-	{
-		RemoveFromPanel();
-	}
+	void OnDestroy() { RemoveFromPanel(); }
 
-	protected override void OnStart()
-	{
-		CreatePanel();
-	}
+	protected override void OnStart() { CreatePanel(); }
 
 	protected override void OnUpdate()
 	{

@@ -9,9 +9,7 @@ public class StartTests
 	[Fact]
 	public void HostBootsEntryPointTicksFramesAndWritesTheLogFile()
 	{
-		PlayerLoop.Reset();
-		string data = Path.Combine(Path.GetTempPath(), "game-start-" + System.Guid.NewGuid().ToString("N"));
-		GameObject boot = GameHost.Boot(data);
+		GameObject boot = TestGame.Boot();
 		Assert.Same(EntryPoint.Instance, boot.GetComponent<EntryPoint>());
 		int before = Time.frameCount;
 		Assert.Equal(5, GameHost.RunFrames(5));

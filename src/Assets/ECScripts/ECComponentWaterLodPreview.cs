@@ -5,7 +5,7 @@ using System.Collections.Generic;
 public class ECComponentWaterLodPreview : MonoBehaviour {
 
 	// LOD0, 1, 2, 3迭代距离
-	private float tileWidth = 8;
+	protected float tileWidth = 8;
 	private float lodDist1 = 50;
 	private float lodDist2 = 200;
 	private float lodDist3 = 500;
@@ -35,7 +35,7 @@ public class ECComponentWaterLodPreview : MonoBehaviour {
 	private bool aiming = false;
 	private bool topView = false;
 
-	private bool Inited=false;
+	protected bool Inited=false;
 
 	public int lodTileWidthNum0Edit = 1;
 	public int lodTileWidthNum1Edit = 4;

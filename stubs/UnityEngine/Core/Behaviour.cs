@@ -211,6 +211,11 @@ namespace UnityEngine
 			m_invokes.RemoveAll(i => i.method == methodName);
 		}
 
+		public bool IsInvoking()
+		{
+			return m_invokes.Count > 0;
+		}
+
 		public bool IsInvoking(string methodName)
 		{
 			return m_invokes.Exists(i => i.method == methodName);

@@ -24,11 +24,19 @@ namespace UnityEngine
 		DownArrow = 274,
 		RightArrow = 275,
 		LeftArrow = 276,
+		Home = 278,
+		End = 279,
 		RightShift = 303,
 		LeftShift = 304,
+		RightControl = 305,
+		LeftControl = 306,
+		RightAlt = 307,
+		LeftAlt = 308,
 		Mouse0 = 323,
 		Mouse1 = 324,
-		Mouse2 = 325
+		Mouse2 = 325,
+		JoystickButton0 = 330,
+		JoystickButton1 = 331
 	}
 
 	public enum TouchPhase

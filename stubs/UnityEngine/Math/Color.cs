@@ -43,6 +43,9 @@ namespace UnityEngine
 		public Color linear { get { return new Color(ToLinear(r), ToLinear(g), ToLinear(b), a); } }
 		public Color gamma { get { return new Color(ToGamma(r), ToGamma(g), ToGamma(b), a); } }
 
+		public static bool operator ==(Color lhs, Color rhs) { return lhs.r == rhs.r && lhs.g == rhs.g && lhs.b == rhs.b && lhs.a == rhs.a; }
+		public static bool operator !=(Color lhs, Color rhs) { return !(lhs == rhs); }
+
 		public static Color Lerp(Color a, Color b, float t)
 		{
 			t = Mathf.Clamp01(t);

@@ -93,6 +93,11 @@ namespace UnityEngine
 			return Mathf.Sqrt(a.x * a.x + a.y * a.y + a.z * a.z);
 		}
 
+		public static float SqrMagnitude(Vector3 a)
+		{
+			return a.x * a.x + a.y * a.y + a.z * a.z;
+		}
+
 		public static float Dot(Vector3 lhs, Vector3 rhs)
 		{
 			return lhs.x * rhs.x + lhs.y * rhs.y + lhs.z * rhs.z;

@@ -5,6 +5,14 @@ namespace UnityEngine
 	{
 		private static readonly string[] s_names = { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI", null, null, "Terrain", "Building", "Player", "NPC", "UI_Camera", "Matter" };
 		private static readonly string[] s_layers = new string[32];
+		private int m_Mask;
+
+		public static implicit operator LayerMask(int intVal)
+		{
+			LayerMask mask;
+			mask.m_Mask = intVal;
+			return mask;
+		}
 
 		public static int NameToLayer(string layerName)
 		{
@@ -132,10 +140,13 @@ namespace UnityEngine
 
 	public class Collider2D : Behaviour
 	{
+		public bool isTrigger { get; set; }
 	}
 
 	public class BoxCollider2D : Collider2D
 	{
+		public Vector2 center { get; set; }
+		public Vector2 size { get; set; }
 	}
 
 	public class Rigidbody2D : Component

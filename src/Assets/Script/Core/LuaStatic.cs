@@ -678,6 +678,11 @@ namespace LuaInterface
             return 1;
         }
 
+        public static int addGameObject2Lua(IntPtr L, System.Object obj)
+        {
+            return addGameObject2Lua(L, obj, obj == null ? string.Empty : obj.GetType().Name);
+        }
+
         private static bool FindAndPushUserData(IntPtr L, System.Object obj)
         {
             IntPtr pUd;

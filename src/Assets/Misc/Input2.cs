@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public static class Input2
+{
+    public static bool GetKey(KeyCode key)
+    {
+        return Input.GetKey(key);
+    }
+
+    public static bool GetKeyDown(KeyCode key)
+    {
+        return Input.GetKeyDown(key);
+    }
+}

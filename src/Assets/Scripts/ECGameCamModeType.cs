@@ -1,0 +1,4 @@
+public enum ECGameCamModeType
+{
+    Fortress = (int)CameraModeType.CAMERAMODE_NUM,
+}
