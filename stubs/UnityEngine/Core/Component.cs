@@ -26,6 +26,18 @@ namespace UnityEngine
 			get { return m_gameObject == null ? null : m_gameObject.transform; }
 		}
 
+		public override string name
+		{
+			get { return m_gameObject == null ? base.name : m_gameObject.name; }
+			set
+			{
+				if (m_gameObject == null)
+					base.name = value;
+				else
+					m_gameObject.name = value;
+			}
+		}
+
 		public string tag
 		{
 			get { return m_gameObject.tag; }

@@ -28,7 +28,9 @@ public class UIResizedSnap : MonoBehaviour
         {
             Vector3 scale = transform.localScale;
             w.SetDimensions(Mathf.RoundToInt(b.size.x / scale.x), Mathf.RoundToInt(b.size.y / scale.y));
-            center = Vector3.Scale(w.localCenter, scale);
+            center = w.localCenter;
+            center.x *= scale.x;
+            center.y *= scale.y;
         }
         Vector3 pos = transform.localPosition;
         pos.x = b.center.x - center.x;

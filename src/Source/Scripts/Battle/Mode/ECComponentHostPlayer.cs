@@ -437,7 +437,7 @@ public class ECComponentHostPlayer : ECComponentPlayer
 
         if (gun.destroy == false)
         {
-            float distmax = ECComponentPlayer.distmax;
+            float distmax = this.distmax;
             Vector3 point = Vector3.zero;
             Vector3 camPos = Vector3.zero;
             Vector3 camForward = Vector3.zero;

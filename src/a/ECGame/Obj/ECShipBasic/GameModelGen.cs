@@ -35,7 +35,7 @@ public class GameModelGen : MonoBehaviour
         JsonData materials = jd["materials"];
 
         // split midel name
-        int t = f.LastIndexOf('\\');
+        int t = f.LastIndexOfAny(new char[] { '\\', '/' });
         string tn = f.Substring(t + 1);
         t = tn.IndexOf(".json");
         tn = tn.Remove(t);

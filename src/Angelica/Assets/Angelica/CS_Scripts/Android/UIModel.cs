@@ -24,6 +24,7 @@ public class UIModel : UIParticle
 	{
 		if (m_node == null) {
 			m_node = ModelViewManager.GetNewUIModelNode();
+			m_node.layer = ModelViewManager.GetUIModelRoot().layer;
 		}
 		mModel.parent = m_node.transform;
 		mModel.localPosition = Vector3.zero;

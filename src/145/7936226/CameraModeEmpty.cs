@@ -1,0 +1,7 @@
+internal class CameraModeEmpty : CameraMode
+    {
+        public CameraModeEmpty()
+        {
+            mode = CameraModeType.EMPTY;
+        }
+    }

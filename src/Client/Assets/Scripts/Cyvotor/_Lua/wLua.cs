@@ -1,0 +1,6 @@
+using LuaInterface;
+
+public static class wLua
+{
+    public static LuaState L;
+}
