@@ -77,7 +77,8 @@ namespace UnityEngine
 		{
 			Object copy = (Object)MemberwiseClone();
 			typeof(Object).GetField("m_id", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(copy, ++s_nextId);
-			copy.name = name + "(Clone)";
+			if (!(copy is Component))
+				copy.name = name + "(Clone)";
 			return copy;
 		}
 
