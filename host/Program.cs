@@ -34,12 +34,17 @@ public static class GameHost
 	{
 		string dataPath = Path.Combine(AppContext.BaseDirectory, "Data");
 		int frames = 300;
-		for (int i = 0; i + 1 < args.Length; i += 2)
+		int positional = 0;
+		for (int i = 0; i < args.Length; i++)
 		{
-			if (args[i] == "--data")
-				dataPath = args[i + 1];
-			else if (args[i] == "--frames")
-				frames = int.Parse(args[i + 1]);
+			if (args[i] == "--data" && i + 1 < args.Length)
+				dataPath = args[++i];
+			else if (args[i] == "--frames" && i + 1 < args.Length)
+				frames = int.Parse(args[++i]);
+			else if (positional++ == 0)
+				EntryPointParam.LuaPath = Path.GetFullPath(args[i]);
+			else
+				EntryPointParam.MainModule = args[i];
 		}
 		Boot(dataPath);
 		int ticked = RunFrames(frames);

@@ -1,9 +1,14 @@
 using System;
+using System.Collections;
 using System.IO;
+using LuaInterface;
 using UnityEngine;
 
 public static class EntryPointParam
 {
+    public static string LuaPath;
+    public static string MainModule;
+
     public static string AssetsPath
     {
         get { return Application.persistentDataPath; }
@@ -17,6 +22,11 @@ public class EntryPoint : MonoBehaviour
 
     public bool WriteLogFile = true;
     public ECLogLevel WriteLogLevel = ECLogLevel.All;
+    public bool SkipResourceUpdate;
+
+    private bool m_luaTick;
+
+    public bool ResourceReady { get; private set; }
 
     public string AssetsPath
     {
@@ -44,5 +54,52 @@ public class EntryPoint : MonoBehaviour
         DontDestroyOnLoad(gameObject);
         Directory.CreateDirectory(AssetsPath);
         ECLogFile.Touch();
+        ANativeRuntime.Init();
+    }
+
+    IEnumerator Start()
+    {
+        UIPanelUpdate updatePanel = ECUpdateUIManagerInstance.Value.CreateDialog<UIPanelUpdate>("UIPanelUpdate");
+        ReturnTuple<bool> result = new ReturnTuple<bool>();
+        foreach (object item in ResourceUpdate.UpdateCoroutine(updatePanel, SkipResourceUpdate, result))
+            yield return item;
+        ResourceReady = result.value_0;
+        if (ResourceReady)
+            StartLua();
+    }
+
+    void StartLua()
+    {
+        AFileWrapper.exp_af_Initialize();
+        LuaStatic.BaseDir = Path.Combine(Application.streamingAssetsPath, "lua");
+        wLua.L = new LuaState();
+        if (!wLua.L.DoString("require 'cs_index'\nrequire 'GameStat'"))
+            return;
+        wLua.L.RegisterCSFuncs();
+        wLua.L.Preload();
+        if (!string.IsNullOrEmpty(EntryPointParam.LuaPath))
+            LuaStatic.BaseDir = EntryPointParam.LuaPath;
+        if (string.IsNullOrEmpty(EntryPointParam.MainModule) || !wLua.L.DoString("require '" + EntryPointParam.MainModule + "'"))
+            return;
+        IntPtr L = wLua.L.L;
+        LuaDLL.lua_getglobal(L, "Tick");
+        m_luaTick = LuaDLL.lua_isfunction(L, -1);
+        LuaDLL.lua_pop(L, 1);
+    }
+
+    void Update()
+    {
+        if (!m_luaTick)
+            return;
+        IntPtr L = wLua.L.L;
+        LuaDLL.lua_getglobal(L, "Tick");
+        LuaDLL.lua_pushnumber(L, Time.deltaTime);
+        wLua.L.Call(1);
+    }
+
+    void LateUpdate()
+    {
+        if (ResourceReady)
+            ECGame.Instance.LateTick(Time.deltaTime);
     }
 }

@@ -1,4 +1,5 @@
 // The stand-in's frame loop: the host calls PlayerLoop.Tick once a frame to run what Unity's player loop runs.
+using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -31,7 +32,9 @@ namespace UnityEngine
 				if (b.m_running && !b.m_started && !b.m_destroyed)
 				{
 					b.m_started = true;
-					b.Call("Start");
+					IEnumerator routine = b.Call("Start") as IEnumerator;
+					if (routine != null && b is MonoBehaviour)
+						((MonoBehaviour)b).StartCoroutine(routine);
 				}
 			}
 			foreach (Behaviour b in behaviours)
