@@ -19,4 +19,13 @@ public class StartTests
 		Assert.Contains("[systeminfo]", log);
 		Assert.Contains("[warning] start test warning", log);
 	}
+
+	[Fact]
+	public void StartRunsTheUpdateFlowThenLuaWithTheEngineBound()
+	{
+		TestGame.Lua();
+		Assert.True(EntryPoint.Instance.ResourceReady);
+		Assert.Equal("ship 3", TestGame.LuaString("(function() local go = GameObject.GameObject('ship') go.transform.position = Vector3(1, 2, 3) return go.name .. ' ' .. go.transform.position.z end)()"));
+		Assert.NotNull(GameObject.Find("ship"));
+	}
 }

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Threading;
+using LuaInterface;
 using UnityEngine;
 
 static class TestGame
@@ -20,8 +22,30 @@ static class TestGame
 	public static bool TickUntil(Func<bool> condition, int frames)
 	{
 		for (int i = 0; i < frames && !condition(); i++)
+		{
 			PlayerLoop.Tick(GameHost.FrameStep);
+			Thread.Sleep(1);
+		}
 		return condition();
+	}
+
+	public static LuaState Lua()
+	{
+		Boot();
+		if (!TickUntil(() => wLua.L != null, 3000))
+			throw new InvalidOperationException("Lua did not start");
+		return wLua.L;
+	}
+
+	public static string LuaString(string expression)
+	{
+		IntPtr L = Lua().L;
+		if (!wLua.L.DoString("__test_result = tostring(" + expression + ")"))
+			return null;
+		LuaDLL.lua_getglobal(L, "__test_result");
+		string value = LuaDLL.lua_tostring(L, -1);
+		LuaDLL.lua_pop(L, 1);
+		return value;
 	}
 
 	public static void Write(string path, string text)
