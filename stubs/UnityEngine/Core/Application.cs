@@ -78,7 +78,7 @@ namespace UnityEngine
 		public static string unityVersion { get { return "4.7.2f1"; } }
 		public static string absoluteURL { get { return ""; } }
 		public static string srcValue { get { return ""; } }
-		public static bool genuine { get { return true; } }
+		public static bool genuine { get { return false; } }
 		public static bool genuineCheckAvailable { get { return false; } }
 		public static bool webSecurityEnabled { get { return false; } }
 		public static int streamedBytes { get { return 0; } }

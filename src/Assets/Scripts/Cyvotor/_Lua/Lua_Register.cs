@@ -189,6 +189,7 @@ namespace LuaInterface
             LuaECGUIComponentShipStatus.Register(L);
             LuaECGUIComponentTargetSel.Register(L);
             LuaECGUIComponentAiming.Register(L);
+            LuaECGUIComponentMovieBackground.Register(L);
             LuaECGameGlobal.Register(L);
             LuaECPateTextComponent.Register(L);
             LuaECComponentWaterLod.Register(L);
@@ -416,6 +417,7 @@ namespace LuaInterface
 			LuaECGUIComponentShipStatus.SetMtLink(L);
 			LuaECGUIComponentTargetSel.SetMtLink(L);
 			LuaECGUIComponentAiming.SetMtLink(L);
+			LuaECGUIComponentMovieBackground.SetMtLink(L);
 			LuaECGameGlobal.SetMtLink(L);
 			LuaECPateTextComponent.SetMtLink(L);
 			LuaECComponentWaterLod.SetMtLink(L);
