@@ -193,7 +193,7 @@ require 'Types.Rect'
             string funcC = LuaDLL.lua_tostring(wLua.L.L, -1);
             Debug.LogError(funcC+err);
 
-            LuaDLL.lua_pop(L, 1);
+            LuaDLL.lua_pop(L, 2);
         }
     }
 
