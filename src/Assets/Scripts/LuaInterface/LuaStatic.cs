@@ -29,8 +29,7 @@ namespace LuaInterface {
         static string GetTableSpecialType(IntPtr L, int index) {
             int top = LuaDLL.lua_gettop(L);
 
-            LuaDLL.lua_getmetatable(L, index);
-            if (!LuaDLL.lua_istable(L, -1)) {
+            if (LuaDLL.lua_getmetatable(L, index) == 0 || !LuaDLL.lua_istable(L, -1)) {
                 LuaDLL.lua_settop(L, top);
                 return null;
             }
