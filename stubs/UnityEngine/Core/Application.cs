@@ -111,7 +111,7 @@ namespace UnityEngine
 
 		internal static void Dispatch(string condition, string stackTrace, LogType type)
 		{
-			if (s_logCallback != null && PlayerLoop.OnMainThread)
+			if (s_logCallback != null)
 				s_logCallback(condition, stackTrace, type);
 			if (s_logCallbackThreaded != null)
 				s_logCallbackThreaded(condition, stackTrace, type);

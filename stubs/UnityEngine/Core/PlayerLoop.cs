@@ -10,14 +10,7 @@ namespace UnityEngine
 		internal static readonly List<Coroutine> s_coroutines = new List<Coroutine>();
 		private static readonly List<KeyValuePair<Object, float>> s_pendingDestroy = new List<KeyValuePair<Object, float>>();
 
-		private static int s_mainThread;
-
 		public static bool QuitRequested { get; internal set; }
-
-		internal static bool OnMainThread
-		{
-			get { return s_mainThread == 0 || s_mainThread == System.Threading.Thread.CurrentThread.ManagedThreadId; }
-		}
 
 		internal static void Register(Behaviour b)
 		{
@@ -32,7 +25,6 @@ namespace UnityEngine
 
 		public static void Tick(float deltaTime)
 		{
-			s_mainThread = System.Threading.Thread.CurrentThread.ManagedThreadId;
 			Time.Advance(deltaTime);
 			Behaviour[] behaviours = s_behaviours.ToArray();
 			foreach (Behaviour b in behaviours)
