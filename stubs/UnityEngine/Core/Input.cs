@@ -224,7 +224,7 @@ namespace UnityEngine
 
 		public static float GetAxisRaw(string axisName)
 		{
-			return (float)System.Math.Round(GetAxis(axisName));
+			return Mathf.Round(GetAxis(axisName));
 		}
 
 		public static bool GetButton(string buttonName)
