@@ -1,6 +1,8 @@
 // The example host: plays Unity's part for the game: sets the paths, makes the boot scene and ticks frames.
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Threading;
 using UnityEngine;
 
 public static class GameHost
@@ -22,10 +24,14 @@ public static class GameHost
 	public static int RunFrames(int frames)
 	{
 		int ticked = 0;
+		Stopwatch clock = Stopwatch.StartNew();
 		while (ticked < frames && !PlayerLoop.QuitRequested)
 		{
 			PlayerLoop.Tick(FrameStep);
 			ticked++;
+			int ahead = (int)(ticked * FrameStep * 1000 - clock.ElapsedMilliseconds);
+			if (ahead > 0)
+				Thread.Sleep(ahead);
 		}
 		return ticked;
 	}

@@ -198,16 +198,10 @@ public class GnetTests
 	}
 
 	[Fact]
-	public void DirClientFetchesAndInflatesTheLists()
+	public void StartFetchesAndInflatesTheDirectoryListsFromTheServerInTheSettings()
 	{
-		string list = "<servers><server name=\"一\" ip=\"127.0.0.1\" port=\"29000\"/></servers>" + new string('x', 5000);
-		using (DirServer dir = new DirServer(0, list, "1.0.7", "1.0.7\n1.0.6\n"))
-		{
-			DirClient.RequestInfo("127.0.0.1", dir.Port);
-			for (int i = 0; i < 500 && !DirClient.GetInstance().HasGotInfo(); i++)
-				Thread.Sleep(10);
-			Assert.Equal(list, DirClient.GetInstance().GetServerList());
-			Assert.Equal("1.0.7\n1.0.6\n", DirClient.GetInstance().GetVersionList());
-		}
+		TestGame.Lua();
+		Assert.Equal(TestGame.DirServerList, DirClient.GetInstance().GetServerList());
+		Assert.Equal("1.0.7\n1.0.6\n", DirClient.GetInstance().GetVersionList());
 	}
 }

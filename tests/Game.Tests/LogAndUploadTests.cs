@@ -45,6 +45,9 @@ public class LogAndUploadTests
 		{
 			http.Prefixes.Add("http://127.0.0.1:" + port + "/");
 			http.Start();
+			UploadLog.UnInit();
+			Assert.Contains("10025----10026----10027", File.ReadAllText(store));
+			File.Delete(store);
 			Assert.True(UploadLog.Init("game7", "http://127.0.0.1:" + port + "/log"));
 			try
 			{

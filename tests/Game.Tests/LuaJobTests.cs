@@ -187,19 +187,18 @@ public class LuaJobTests
 	}
 
 	[Fact]
-	public void EcDebugForwardsUnityLogsAndExceptionsToLuaOnUnityLog()
+	public void EcDebugFromTheStartForwardsUnityLogsAndExceptionsToLuaOnUnityLog()
 	{
 		Run(@"
 			luajob_logs = {}
-			function OnUnityLog(kind, text) table.insert(luajob_logs, kind .. ' ' .. text) end
-			GameObject.GameObject('luajob_ecdebug'):AddComponent('ECDebug')");
+			function OnUnityLog(kind, text) table.insert(luajob_logs, kind .. ' ' .. text) end");
 		Debug.LogWarning("luajob warning");
 		Debug.LogException(new InvalidOperationException("luajob boom"));
 		Run("function OnUnityLog() end");
-		Assert.Equal("2 luajob warning", TestGame.LuaString("luajob_logs[1]"));
-		Assert.Equal("4 System.InvalidOperationException: luajob boom", TestGame.LuaString("luajob_logs[2]"));
-		Assert.StartsWith("4 \rException\nstack traceback:", TestGame.LuaString("luajob_logs[3]"));
-		Assert.Equal("3", TestGame.LuaString("#luajob_logs"));
+		Assert.Contains("|3 Start update stages|", TestGame.LuaString("'|' .. table.concat(luajob_logs, '|') .. '|'"));
+		Assert.Equal("2 luajob warning", TestGame.LuaString("luajob_logs[#luajob_logs - 2]"));
+		Assert.Equal("4 System.InvalidOperationException: luajob boom", TestGame.LuaString("luajob_logs[#luajob_logs - 1]"));
+		Assert.StartsWith("4 \rException\nstack traceback:", TestGame.LuaString("luajob_logs[#luajob_logs]"));
 	}
 
 	[Fact]

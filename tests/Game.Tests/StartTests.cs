@@ -23,7 +23,8 @@ public class StartTests
 	[Fact]
 	public void StartRunsTheUpdateFlowThenLuaWithTheEngineBound()
 	{
-		TestGame.Lua();
+		TestGame.Write(Path.Combine(Application.streamingAssetsPath, "Configs", "starttest.lua"), "return 'config from streaming assets'");
+		Assert.Equal("config from streaming assets", TestGame.LuaString("require 'Configs.starttest'"));
 		Assert.True(EntryPoint.Instance.ResourceReady);
 		Assert.Equal("ship 3", TestGame.LuaString("(function() local go = GameObject.GameObject('ship') go.transform.position = Vector3(1, 2, 3) return go.name .. ' ' .. go.transform.position.z end)()"));
 		Assert.NotNull(GameObject.Find("ship"));

@@ -1,12 +1,17 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
+using GameServer;
 using LuaInterface;
 using UnityEngine;
 
 static class TestGame
 {
+	public static readonly string DirServerList = "<servers><server name=\"一\" ip=\"127.0.0.1\" port=\"29000\"/></servers>" + new string('x', 5000);
 	private static GameObject s_boot;
+	private static DirServer s_dir;
 
 	public static GameObject Boot()
 	{
@@ -14,6 +19,12 @@ static class TestGame
 		{
 			string data = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 			CopyDirectory(Path.Combine(AppContext.BaseDirectory, "Data"), data);
+			s_dir = new DirServer(0, DirServerList, "1.0.7", "1.0.7\n1.0.6\n");
+			TcpListener refused = new TcpListener(IPAddress.Loopback, 0);
+			refused.Start();
+			refused.Stop();
+			File.WriteAllText(Path.Combine(data, "StreamingAssets", "config", "platform_config.xml"), "<platform><resource_update project=\"warship\" packprefix=\"res_\" packext=\".pck\" address=\"\" backup_address=\"\"/>" +
+				"<dir address=\"127.0.0.1\" port=\"" + s_dir.Port + "\"/><bi_log game_id=\"tests\" url=\"http://127.0.0.1:" + ((IPEndPoint)refused.LocalEndpoint).Port + "/log\"/></platform>");
 			s_boot = GameHost.Boot(data);
 		}
 		return s_boot;

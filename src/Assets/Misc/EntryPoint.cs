@@ -1,6 +1,10 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Security;
+using com.velvadex.sdk.bilog.UploadLogLib;
+using GNET;
+using GNET.IO;
 using LuaInterface;
 using UnityEngine;
 
@@ -54,11 +58,25 @@ public class EntryPoint : MonoBehaviour
         DontDestroyOnLoad(gameObject);
         Directory.CreateDirectory(AssetsPath);
         ECLogFile.Touch();
+        ECDebug.init();
         ANativeRuntime.Init();
     }
 
     IEnumerator Start()
     {
+        SecurityElement log = PlatformConfig.GetBiLogConfig();
+        if (log != null)
+            UploadLog.Init(log.Attribute("game_id"), log.Attribute("url"));
+        SecurityElement dir = PlatformConfig.GetDirConfig();
+        if (dir != null && !string.IsNullOrEmpty(dir.Attribute("address")))
+        {
+            Session session = DirClient.RequestInfo(dir.Attribute("address"), int.Parse(dir.Attribute("port")));
+            float timeout = Time.realtimeSinceStartup + 5f;
+            while (DirClient.GetInstance().Requesting && Time.realtimeSinceStartup < timeout)
+                yield return null;
+            if (!DirClient.GetInstance().HasGotInfo())
+                DirClient.AbortRequest(session);
+        }
         UIPanelUpdate updatePanel = ECUpdateUIManagerInstance.Value.CreateDialog<UIPanelUpdate>("UIPanelUpdate");
         ReturnTuple<bool> result = new ReturnTuple<bool>();
         foreach (object item in ResourceUpdate.UpdateCoroutine(updatePanel, SkipResourceUpdate, result))
@@ -71,6 +89,7 @@ public class EntryPoint : MonoBehaviour
     void StartLua()
     {
         AFileWrapper.exp_af_Initialize();
+        AFileWrapper.af_InitPackageLayer(0, Application.streamingAssetsPath, true);
         LuaStatic.BaseDir = Path.Combine(Application.streamingAssetsPath, "lua");
         wLua.L = new LuaState();
         if (!wLua.L.DoString("require 'cs_index'\nrequire 'GameStat'"))

@@ -27,10 +27,12 @@ namespace GNET
 		protected internal override void OnDelSession(Session session)
 		{
 			this.session = null;
+			m_requesting = false;
 		}
 		protected internal override void OnAbortSession(Session session)
 		{
 			this.session = null;
+			m_requesting = false;
 		}
 
 		public override string Identification()
@@ -80,6 +82,11 @@ namespace GNET
 		public static void AbortRequest(Session session)
 		{
 			GetInstance().Close(session);
+		}
+
+		public bool Requesting
+		{
+			get { return m_requesting; }
 		}
 
 		public bool HasGotInfo()

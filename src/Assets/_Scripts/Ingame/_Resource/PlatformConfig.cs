@@ -22,4 +22,14 @@ public static class PlatformConfig
 	{
 		return Load("obb");
 	}
+
+	public static SecurityElement GetDirConfig()
+	{
+		return Load("dir");
+	}
+
+	public static SecurityElement GetBiLogConfig()
+	{
+		return Load("bi_log");
+	}
 }
