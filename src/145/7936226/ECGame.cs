@@ -33,5 +33,6 @@ public class ECGame
     public void LateTick(float dt)
     {
         m_mainCamera.LateTick(dt);
+        m_timeMgr.Tick(dt);
     }
 }

@@ -191,6 +191,8 @@ namespace LuaInterface
             LuaECGUIComponentAiming.Register(L);
             LuaECGUIComponentMovieBackground.Register(L);
             LuaECGameGlobal.Register(L);
+            LuaECGame.Register(L);
+            LuaECTimeManager.Register(L);
             LuaECPateTextComponent.Register(L);
             LuaECComponentWaterLod.Register(L);
             LuaQualitySettings.Register(L);
@@ -419,6 +421,8 @@ namespace LuaInterface
 			LuaECGUIComponentAiming.SetMtLink(L);
 			LuaECGUIComponentMovieBackground.SetMtLink(L);
 			LuaECGameGlobal.SetMtLink(L);
+			LuaECGame.SetMtLink(L);
+			LuaECTimeManager.SetMtLink(L);
 			LuaECPateTextComponent.SetMtLink(L);
 			LuaECComponentWaterLod.SetMtLink(L);
 			LuaQualitySettings.SetMtLink(L);

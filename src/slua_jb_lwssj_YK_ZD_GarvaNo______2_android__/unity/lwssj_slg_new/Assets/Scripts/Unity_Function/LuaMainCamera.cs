@@ -556,6 +556,83 @@ namespace LuaInterface
             return 0;
         }
 
+        [MonoPInvokeCallback(typeof(lua_CFunction))]
+        public static int ChangeMode(IntPtr L)
+        {
+            object obj2 = Funcs.GetObj(L, 1);
+            MainCamera obj = obj2 as MainCamera;
+            if (obj == null)
+            {
+                LuaStatic.traceback(L, "nullobj call");
+                LuaDLL.lua_error(L);
+                return 1;
+            }
+            int mode = LuaDLL.lua_tointeger(L, 2);
+            int param = LuaDLL.lua_tointeger(L, 3);
+            obj.ChangeMode(mode, param);
+            return 0;
+        }
+
+        [MonoPInvokeCallback(typeof(lua_CFunction))]
+        public static int ChangePos(IntPtr L)
+        {
+            object obj2 = Funcs.GetObj(L, 1);
+            MainCamera obj = obj2 as MainCamera;
+            if (obj == null)
+            {
+                LuaStatic.traceback(L, "nullobj call");
+                LuaDLL.lua_error(L);
+                return 1;
+            }
+            float x = (float) LuaDLL.lua_tonumber(L, 2);
+            float y = (float) LuaDLL.lua_tonumber(L, 3);
+            float z = (float) LuaDLL.lua_tonumber(L, 4);
+            obj.ChangePos(x, y, z);
+            return 0;
+        }
+
+        [MonoPInvokeCallback(typeof(lua_CFunction))]
+        public static int SetCameraPos(IntPtr L)
+        {
+            object obj2 = Funcs.GetObj(L, 1);
+            MainCamera obj = obj2 as MainCamera;
+            if (obj == null)
+            {
+                LuaStatic.traceback(L, "nullobj call");
+                LuaDLL.lua_error(L);
+                return 1;
+            }
+            float x = (float) LuaDLL.lua_tonumber(L, 2);
+            float y = (float) LuaDLL.lua_tonumber(L, 3);
+            float z = (float) LuaDLL.lua_tonumber(L, 4);
+            obj.SetCameraPos(x, y, z);
+            return 0;
+        }
+
+        [MonoPInvokeCallback(typeof(lua_CFunction))]
+        public static int ManualAdjustCamera(IntPtr L)
+        {
+            object obj2 = Funcs.GetObj(L, 1);
+            MainCamera obj = obj2 as MainCamera;
+            if (obj == null)
+            {
+                LuaStatic.traceback(L, "nullobj call");
+                LuaDLL.lua_error(L);
+                return 1;
+            }
+            string type = LuaDLL.lua_tostring(L, 2);
+            float delta = (float) LuaDLL.lua_tonumber(L, 3);
+            Vector2 p1 = Vector2.zero;
+            Vector2 p2 = Vector2.zero;
+            if (LuaDLL.lua_gettop(L) >= 5)
+            {
+                p1 = LuaStatic.ReadVector2FromLua(L, 4);
+                p2 = LuaStatic.ReadVector2FromLua(L, 5);
+            }
+            obj.ManualAdjustCamera(type, delta, p1, p2);
+            return 0;
+        }
+
         public static void Register(IntPtr L)
         {
             LuaDLL.lua_newtable(L);
@@ -687,6 +764,14 @@ namespace LuaInterface
             LuaDLL.lua_setfield(L, -2, "get_previewPitchAngleMax");
             LuaDLL.lua_pushstdcallcfunction(L, new lua_CFunction(LuaMainCamera.set_previewPitchAngleMax));
             LuaDLL.lua_setfield(L, -2, "set_previewPitchAngleMax");
+            LuaDLL.lua_pushstdcallcfunction(L, new lua_CFunction(LuaMainCamera.ChangeMode));
+            LuaDLL.lua_setfield(L, -2, "ChangeMode");
+            LuaDLL.lua_pushstdcallcfunction(L, new lua_CFunction(LuaMainCamera.ChangePos));
+            LuaDLL.lua_setfield(L, -2, "ChangePos");
+            LuaDLL.lua_pushstdcallcfunction(L, new lua_CFunction(LuaMainCamera.SetCameraPos));
+            LuaDLL.lua_setfield(L, -2, "SetCameraPos");
+            LuaDLL.lua_pushstdcallcfunction(L, new lua_CFunction(LuaMainCamera.ManualAdjustCamera));
+            LuaDLL.lua_setfield(L, -2, "ManualAdjustCamera");
             LuaDLL.lua_pushstdcallcfunction(L, new lua_CFunction(LuaStatic.removeGameObjectFrameCache));
             LuaDLL.lua_setfield(L, -2, "unbind");
             LuaDLL.lua_pushvalue(L, -1);
