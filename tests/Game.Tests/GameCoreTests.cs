@@ -60,7 +60,7 @@ public class GameCoreTests
 		try
 		{
 			game.ChangeMode((int)CameraModeType.EMPTY, 0);
-			game.ChangeMode((int)CameraModeType.PLANE, 0);
+			Assert.True(TestGame.Lua().DoString("ECGame.Instance.MainCamera:ChangeMode(6, 0)"));
 			Frames(1);
 			Assert.Equal((int)CameraModeType.PLANE, MainCamera.gameCamMode);
 			Assert.Equal(plane.transform.position + new Vector3(-2, 0, 2), cam.transform.position);
@@ -266,14 +266,23 @@ public class GameCoreTests
 		sprite.fillAmount = 1f;
 		UILabel label = new GameObject("Time").AddComponent<UILabel>();
 		label.transform.parent = go.transform;
+		GameObject cd = new GameObject("core cd");
+		cd.SetActive(false);
+		UISprite cdSprite = cd.AddComponent<UISprite>();
+		ECCoolDownComponent cooldown = cd.AddComponent<ECCoolDownComponent>();
+		cooldown.CDIndex = 5;
+		cooldown.TimeLeft = new GameObject("core cd time").AddComponent<UILabel>();
 		try
 		{
+			TestGame.Lua().DoString("ECGame.Instance.TimeMgr:SetCoolDown(5, 0, 2)");
+			cd.SetActive(true);
 			TweenFillAmount tween = TweenFillAmount.Begin(go, 2f, 0f);
 			bool finished = false;
 			EventDelegate.Add(tween.onFinished, () => finished = true);
 			go.AddComponent<CooldownTimer>();
 			Frames(30);
 			Assert.Equal(0.5f, sprite.fillAmount, 0.05f);
+			Assert.Equal(0.5f, cdSprite.fillAmount, 0.05f);
 			Assert.Equal(1f, float.Parse(label.text), 0.1f);
 			Assert.False(finished);
 			Assert.True(TestGame.TickUntil(() => finished, 40));
@@ -288,6 +297,8 @@ public class GameCoreTests
 		finally
 		{
 			Object.DestroyImmediate(go);
+			Object.DestroyImmediate(cd);
+			Object.DestroyImmediate(cooldown.TimeLeft.gameObject);
 		}
 	}
 }

@@ -68,9 +68,14 @@ public class LuaJobTests
 			local go = GameObject.GameObject('luajob_ship')
 			local model = GameObject.GameObject('model')
 			model.transform.parent = go.transform
-			GameObject.GameObject('hull').transform.parent = model.transform
+			local hull = GameObject.GameObject('hull')
+			hull.transform.parent = model.transform
+			GameObject.GameObject('main_battery01_root').transform.parent = hull.transform
 			luajob_ship = go:AddComponent('ECComponentPlayer')
 			luajob_ship.optInterval = false
+			luajob_ship.attrGunRotateSpeed = 90
+			ECGame.Instance.fighting = true
+			luajob_ship:SetGunDirection(1, 90)
 			luajob_ship.attrSpeed = 10
 			luajob_ship.attrAcce = 2
 			luajob_ship.attrAcceToFullSpeed = 5
@@ -83,7 +88,8 @@ public class LuaJobTests
 		Transform ship = GameObject.Find("luajob_ship").transform;
 		Assert.InRange(ship.position.x, 0.5f, speed);
 		Assert.Equal(0f, ship.position.z, 3);
-		Run("luajob_ship.speedLevel = 0");
+		Assert.Equal(90f, ship.Find("model/hull/main_battery01_root").localEulerAngles.y, 3);
+		Run("luajob_ship.speedLevel = 0 ECGame.Instance.fighting = false");
 		Frames(90);
 		Assert.Equal("0", TestGame.LuaString("luajob_ship.speed"));
 		UnityEngine.Object.Destroy(GameObject.Find("HostPlayer"));
