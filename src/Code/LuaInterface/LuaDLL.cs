@@ -7,8 +7,8 @@ using System.Text;
 namespace LuaInterface
 {
     // Lua 5.1 from Debian's liblua5.1-0. C# functions reach Lua as C closures around the trampoline in
-    // AngelicaMobile; an error raised by C# is kept until the managed frame has returned and then raised
-    // by the trampoline, so no longjmp ever crosses a managed frame.
+    // AngelicaMobile; an error raised by C# unwinds the managed frames up to Dispatch, is kept until the managed
+    // frame has returned and then raised by the trampoline, so no longjmp ever crosses a managed frame.
     public static class LuaDLL
     {
         const string LUALIB = "liblua5.1.so.0";
@@ -41,11 +41,15 @@ namespace LuaInterface
             {
                 n = functions[index](L);
             }
+            catch (LuaErrorRaised)
+            {
+                n = 0;
+            }
             catch (Exception e)
             {
                 lua_checkstack(L, 1);
                 lua_pushstring(L, e.ToString());
-                lua_error(L);
+                SetPending(L);
                 n = 0;
             }
             depth--;
@@ -61,15 +65,21 @@ namespace LuaInterface
             return -1;
         }
 
-        // the value on top becomes the pending error of the running C# function; the first one wins
+        // the value on top becomes the pending error of the running C# function (the first one wins), which it ends
         public static int lua_error(IntPtr L)
         {
+            string message = lua_tostring(L, -1);
             if (depth == 0)
             {
-                string message = lua_tostring(L, -1);
                 lua_settop(L, -2);
                 throw new LuaException(message);
             }
+            SetPending(L);
+            throw new LuaErrorRaised(message);
+        }
+
+        static void SetPending(IntPtr L)
+        {
             if (pending)
             {
                 lua_settop(L, -2);
@@ -79,7 +89,13 @@ namespace LuaInterface
                 pendingRef = luaL_ref(L, LUA.LUA_REGISTRYINDEX);
                 pending = true;
             }
-            return 0;
+        }
+
+        sealed class LuaErrorRaised : Exception
+        {
+            public LuaErrorRaised(string message) : base(message)
+            {
+            }
         }
 
         public static int luaL_argerror(IntPtr L, int narg, string extramsg)
@@ -104,8 +120,6 @@ namespace LuaInterface
             if (lua_pcall(L, nArgs, nResults, 0) == 0)
                 return;
             lua_error(L);
-            for (int i = 0; i < nResults; i++)
-                lua_pushnil(L);
         }
 
         public static void lua_pushstdcallcfunction(IntPtr L, lua_CFunction function)

@@ -453,7 +453,7 @@ namespace LuaInterface
             LuaDLL.lua_pcall(L, 4, 1, 0);
         }
 
-        public static Vector3 ReadVector4FromLua(IntPtr L, int index)
+        public static Vector4 ReadVector4FromLua(IntPtr L, int index)
         {
             // assume the value at index is a table
             LuaDLL.lua_getfield(L, index, "x");
@@ -484,7 +484,7 @@ namespace LuaInterface
             LuaDLL.lua_pcall(L, 3, 1, 0);
         }
 
-        public static Vector3 ReadVector2FromLua(IntPtr L, int index)
+        public static Vector2 ReadVector2FromLua(IntPtr L, int index)
         {
             // assume the value at index is a table
             LuaDLL.lua_getfield(L, index, "x");

@@ -561,7 +561,7 @@ namespace LuaInterface
                 LuaDLL.lua_pushinteger(L, temp.getProtocolType());
                 LuaDLL.lua_rawseti(L, -2, tablePos);
                 tablePos++;
-                LuaStatic.addGameObject2Lua(L, temp, "userdata");
+                LuaStatic.addGameObject2Lua(L, temp.GetData(), "Octets");
                 LuaDLL.lua_rawseti(L, -2, tablePos);
                 tablePos++;
             }

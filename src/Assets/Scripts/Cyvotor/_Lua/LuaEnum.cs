@@ -30,6 +30,7 @@ namespace LuaInterface
 			LuaDLL.lua_setfield(L, -2, "__index");
 			LuaDLL.lua_setglobal(L, "mtpEnum");
 			LuaDLL.lua_pop(L, 1);
+			SetMtLink(L);
 		}
 
 		public static void SetMtLink(IntPtr L)
