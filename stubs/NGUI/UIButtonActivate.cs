@@ -1,6 +1,14 @@
-// Stand-in for NGUI's UIButtonActivate, which the callers only name.
+// Stand-in for NGUI's UIButtonActivate: a click sets the target's active state.
 using UnityEngine;
 
 public class UIButtonActivate : MonoBehaviour
 {
+	public GameObject target;
+	public bool state = true;
+
+	void OnClick()
+	{
+		if (target != null)
+			NGUITools.SetActive(target, state);
+	}
 }

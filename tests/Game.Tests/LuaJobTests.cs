@@ -33,6 +33,14 @@ public class LuaJobTests
 		Transform child = GameObject.Find("luajob_root").transform.Find("luajob_child");
 		Assert.Equal(new Vector3(11, 2, 3), child.position);
 		Assert.NotNull(child.GetComponent<BoxCollider>());
+		Run(@"
+			RenderSettings.fog = true
+			luajob_button = GameObject.GameObject('luajob_button'):AddComponent('UIButton')
+			luajob_button.hoverSprite = 'luajob_hover'
+			GameObject.Find('luajob_root'):AddComponent('UIPanel')");
+		Assert.Equal(SystemInfo.deviceModel + " " + SystemInfo.deviceUniqueIdentifier + " true true luajob_hover false", TestGame.LuaString(
+			"SystemInfo.deviceModel .. ' ' .. SystemInfo.deviceUniqueIdentifier .. ' ' .. tostring(RenderSettings.fog) .. ' ' .. tostring(RealTime.time == Time.unscaledTime) .. ' ' .. luajob_button.hoverSprite .. ' ' .. tostring(luajob_button.dragHighlight)"));
+		Assert.Equal("1 luajob_root", TestGame.LuaString("#GameObject.Find('luajob_root'):GetComponents('UIPanel') .. ' ' .. GameObject.Find('luajob_root'):GetComponents('UIPanel')[1].gameObject.name"));
 	}
 
 	[Fact]
@@ -48,6 +56,9 @@ public class LuaJobTests
 			luajob_a.value = true
 			luajob_tween = TweenPosition.Begin(label.gameObject, 0.5, Vector3(30, 0, 0))");
 		Assert.Equal("Fleet ready", GameObject.Find("luajob_label").GetComponent<UILabel>().text);
+		Assert.Equal("2", TestGame.LuaString("Enum.Parse('UILabel+Overflow', 'ResizeFreely')"));
+		Run("luajob_panel_clip = GameObject.GameObject('luajob_clip'):AddComponent('UIPanel') luajob_panel_clip.baseClipRegion = Vector4(0, 0, 200, 100)");
+		Assert.Equal("200x100", TestGame.LuaString("luajob_panel_clip.baseClipRegion.z .. 'x' .. luajob_panel_clip.baseClipRegion.w"));
 		Frames(1);
 		Assert.Equal("true false luajob_toggle_a", TestGame.LuaString("tostring(luajob_a.value) .. ' ' .. tostring(luajob_b.value) .. ' ' .. UIToggle.GetActiveToggle(7).gameObject.name"));
 		Run("luajob_b.value = true");
@@ -184,6 +195,17 @@ public class LuaJobTests
 		Run("luajob_handler:UnTouch(GameObject.Find('luajob_panel'))");
 		UICamera.Notify(GameObject.Find("luajob_button"), "OnClick", null);
 		Assert.Equal("3", TestGame.LuaString("#luajob_frame.got"));
+		Run(@"
+			local go = GameObject.GameObject('luajob_joystick')
+			local joystick = go:AddComponent('UIJoystick')
+			joystick.handle = GameObject.GameObject('luajob_handle').transform
+			joystick.handle.parent = go.transform
+			UICamera.currentCamera = go:AddComponent('Camera')
+			UICamera.lastTouchPosition = Vector2(30, 40)
+			UICamera.Notify(go, 'OnDrag', Vector2(3, 4))
+			UICamera.currentCamera = nil
+			luajob_joystick = tostring(joystick.JoyStickValue)");
+		Assert.Equal("(-0.89, -0.46, 0.00)", TestGame.LuaString("luajob_joystick"));
 	}
 
 	[Fact]
@@ -224,5 +246,17 @@ public class LuaJobTests
 		Assert.Contains("loader failed to read file with path: " + Path.Combine(LuaStatic.BaseDir, "luajob/missing.lua"), missing);
 		Assert.Equal(top, LuaDLL.lua_gettop(lua.L));
 		Assert.Equal("luajob_errors", TestGame.LuaString("GameObject.Find('luajob_errors').name"));
+		TextWriter console = Console.Error;
+		StringWriter log = new StringWriter();
+		Console.SetError(log);
+		try
+		{
+			Run("local go = GameObject.Find('luajob_errors') go:AddComponent('ShowQuitTips') luajob_quit_error = select(2, pcall(function() go:SendMessage('ShowQuitHint') end))");
+		}
+		finally
+		{
+			Console.SetError(console);
+		}
+		Assert.Equal("bad argument #2 to 'SendMessage' (GetObj: has wrong value type: no value) ran False", TestGame.LuaString("luajob_quit_error") + " ran " + log.ToString().Contains("[quittips]"));
 	}
 }

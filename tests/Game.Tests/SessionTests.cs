@@ -39,12 +39,13 @@ public class SessionTests
 				"function OnDisConnect(code) zpsLog[#zpsLog + 1] = 'disconnect ' .. code end\n" +
 				"zps = ECGameSession.Instance() zps:ConnectToServer('127.0.0.1', " + server.Port + ", 'captain', 'pw')");
 			Assert.True(Until("#collect(zps, zpsGot) == 2 and zpsLog[1] == 'connect'"));
-			Lua("local os = OctetsStream.OctetsStream() os:marshal_int(42) zps:SendLuaProtocol(5000, os)");
+			Lua("local os = OctetsStream.OctetsStream() os:marshal_int(42) os:marshal_Octets(Octets.fromString('ahoy')) zps:SendLuaProtocol(5000, os)");
 			Tuple<int, int> r;
 			Assert.True(received.TryTake(out r, 5000));
 			Assert.Equal(Tuple.Create(5000, 42), r);
 			Assert.True(Until("#collect(zps, zpsGot) == 4"));
 			Assert.Equal("1 userdata 5000 userdata", TestGame.LuaString("zpsGot[1] .. ' ' .. type(zpsGot[2]) .. ' ' .. zpsGot[3] .. ' ' .. type(zpsGot[4])"));
+			Assert.Equal("42 ahoy", TestGame.LuaString("(function() local os = OctetsStream.wrap(zpsGot[4]) return os:unmarshal_int() .. ' ' .. os:unmarshal_Octets():getBytes() end)()"));
 
 			server.DropAll();
 			Assert.True(Until("collect(zps, zpsGot) and zpsLog[2] == 'disconnect 1'"));

@@ -7,9 +7,27 @@ namespace LuaInterface
 	{
 		public static readonly Dictionary<long, object> objs = LuaStatic.objs;
 
+		[MonoPInvokeCallback(typeof(lua_CFunction))]
+		public static int get_time(IntPtr L)
+		{
+			LuaDLL.lua_pushnumber(L, RealTime.time);
+			return 1;
+		}
+
+		[MonoPInvokeCallback(typeof(lua_CFunction))]
+		public static int get_deltaTime(IntPtr L)
+		{
+			LuaDLL.lua_pushnumber(L, RealTime.deltaTime);
+			return 1;
+		}
+
 		public static void Register(IntPtr L)
 		{
 			LuaDLL.lua_newtable(L);
+			LuaDLL.lua_pushstdcallcfunction(L, get_time);
+			LuaDLL.lua_setfield(L, -2, "get_time");
+			LuaDLL.lua_pushstdcallcfunction(L, get_deltaTime);
+			LuaDLL.lua_setfield(L, -2, "get_deltaTime");
 			LuaDLL.lua_pushstdcallcfunction(L, LuaStatic.removeGameObjectFrameCache);
 			LuaDLL.lua_setfield(L, -2, "unbind");
 			LuaDLL.lua_pushvalue(L, -1);
