@@ -54,23 +54,25 @@ public class SessionTests
 	[Fact]
 	public void RoomSessionTcpFromLuaDeliversOnlyMessagesAndReconnects()
 	{
-		using (ZmsServer server = new ZmsServer(0))
+		using (ZmsServer server = new ZmsServer(0) { InSecurity = "ARCFOURSECURITY", OutSecurity = "ARCFOURSECURITY" })
 		{
 			string connect = "'127.0.0.1', " + server.Port + ", 'captain', 'pw')";
 			Lua(Collect + "zmsLog, zmsGot = {}, {}\n" +
-				"function OnConnectZMSTcp() zmsLog[#zmsLog + 1] = 'connect' end\n" +
+				"function OnConnectZMSTcp() zmsLog[#zmsLog + 1] = 'connect' zms:SendLuaProtocol(0, Octets.fromString('aboard'), 76) end\n" +
 				"function OnDisConnectZMSTcp(code) zmsLog[#zmsLog + 1] = 'disconnect ' .. code end\n" +
-				"zms = RoomSessionTcp.Instance() zms:ConnectToServer(" + connect);
+				"function spin(n) local t = os.clock() while #zmsLog < n and os.clock() - t < 5 do zms:Tick(0) end end\n" +
+				"RoomSessionTcp.siRoomTcpSecurity = true RoomSessionTcp.soRoomTcpSecurity = true\n" +
+				"zms = RoomSessionTcp.Instance() zms:ConnectToServer(" + connect + " spin(1)");
 			Assert.True(Until("collect(zms, zmsGot) and zmsLog[1] == 'connect'"));
 			Lua("zms:SendKeepAlive(false) zms:SendLuaProtocol(0, Octets.fromString('hello'), 77)");
-			Assert.True(Until("#collect(zms, zmsGot) >= 2"));
-			Assert.Equal("2 77 hello", TestGame.LuaString("#zmsGot .. ' ' .. zmsGot[1] .. ' ' .. zmsGot[2]:getBytes()"));
+			Assert.True(Until("#collect(zms, zmsGot) >= 4"));
+			Assert.Equal("4 76 aboard 77 hello", TestGame.LuaString("#zmsGot .. ' ' .. zmsGot[1] .. ' ' .. zmsGot[2]:getBytes() .. ' ' .. zmsGot[3] .. ' ' .. zmsGot[4]:getBytes()"));
 
-			Lua("zms:ReConnectToServer(" + connect);
+			Lua("zms:ReConnectToServer(" + connect + " spin(2)");
 			Assert.True(Until("collect(zms, zmsGot) and #zmsLog == 2"));
 			Assert.Equal("connect", TestGame.LuaString("zmsLog[2]"));
 			Lua("zms:SendLuaProtocol(0, Octets.fromString('again'), 78)");
-			Assert.True(Until("#collect(zms, zmsGot) == 4 and zmsGot[4]:getBytes() == 'again'"));
+			Assert.True(Until("#collect(zms, zmsGot) == 8 and zmsGot[6]:getBytes() .. zmsGot[8]:getBytes() == 'aboardagain'"));
 		}
 	}
 

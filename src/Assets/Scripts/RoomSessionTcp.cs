@@ -69,9 +69,9 @@ public class RoomSessionTcp
             case EVENT.EVENT_ADDSESSION:
                 {
                     ms.LinkID = session.ID;
+                    ms.OnAddSession(session);
                     ms.IsConnected = true;
                     ms.IsLinkBroken = false;
-                    ms.OnAddSession(session);
                     Debug.Log("room session tcp:" + io_event);
                 }
                 break;
@@ -471,7 +471,8 @@ public class RoomSessionTcp
         float gameTime = m_fLastRealtimeSinceStartup != 0 ? (realtimeSinceStartup - m_fLastRealtimeSinceStartup) : 0;
         if (gameTime > 0.2f) gameTime = 0.2f;
 
-        if (!this.m_bLastIsConnected && this.IsConnected)
+        bool isConnected = this.IsConnected;
+        if (!this.m_bLastIsConnected && isConnected)
         {
             LuaDLL.lua_getglobal(wLua.L.L, "OnConnectZMSTcp");
             wLua.L.Call(0);
@@ -504,7 +505,7 @@ public class RoomSessionTcp
             }
         }
         this.m_fLastRealtimeSinceStartup = realtimeSinceStartup;
-        this.m_bLastIsConnected = this.IsConnected;
+        this.m_bLastIsConnected = isConnected;
         if (this.reconnState == 2)
         {
             this.reconnState = 0;

@@ -92,9 +92,9 @@ public class ECGameSession
 			case EVENT.EVENT_ADDSESSION:
 			{	
 				s_GameSession.LinkID = session.ID;
+				s_GameSession.OnAddSession(session);
 				s_GameSession.IsConnected = true;
 				s_GameSession.IsLinkBroken = false;
-				s_GameSession.OnAddSession(session);
 				UnityEngine.Debug.Log("ZPS:" + gnetEvent);
                 return 0;
 			}
@@ -425,7 +425,8 @@ public class ECGameSession
 		
 		if(elapsedTime > 0.2f) elapsedTime = 0.2f;
 
-		if (!m_bLastIsConnected && IsConnected)
+		bool isConnected = IsConnected;
+		if (!m_bLastIsConnected && isConnected)
 		{
 			LuaDLL.lua_getglobal(wLua.L.L, "OnConnect");
 			wLua.L.Call( 0 );
@@ -458,7 +459,7 @@ public class ECGameSession
 			}
 		}
 
-		m_bLastIsConnected = IsConnected;
+		m_bLastIsConnected = isConnected;
 		m_fLastRealtimeSinceStartup = newSystemtime;
 		
 		return result;
