@@ -111,10 +111,21 @@ namespace UnityEngine
 
 		internal static void Dispatch(string condition, string stackTrace, LogType type)
 		{
-			if (s_logCallback != null)
-				s_logCallback(condition, stackTrace, type);
-			if (s_logCallbackThreaded != null)
-				s_logCallbackThreaded(condition, stackTrace, type);
+			Dispatch(s_logCallback, condition, stackTrace, type);
+			Dispatch(s_logCallbackThreaded, condition, stackTrace, type);
+		}
+
+		private static void Dispatch(LogCallback handler, string condition, string stackTrace, LogType type)
+		{
+			try
+			{
+				if (handler != null)
+					handler(condition, stackTrace, type);
+			}
+			catch (Exception e)
+			{
+				Console.Error.WriteLine("Exception in log callback: " + e);
+			}
 		}
 
 		public static void Quit()
