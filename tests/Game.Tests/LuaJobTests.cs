@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using LuaInterface;
 using UnityEngine;
 using Xunit;
@@ -217,6 +218,7 @@ public class LuaJobTests
 	[Fact]
 	public void EcDebugFromTheStartForwardsUnityLogsAndExceptionsToLuaOnUnityLog()
 	{
+		typeof(BuglyAgent).GetField("_mainThreadId", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Environment.CurrentManagedThreadId);
 		Run(@"
 			luajob_logs = {}
 			function OnUnityLog(kind, text) table.insert(luajob_logs, kind .. ' ' .. text) end");
