@@ -35,7 +35,7 @@ public class LogAndUploadTests
 	[Fact]
 	public async Task UploadLogDeliversABatchAndKeepsItWhenTheUploadFails()
 	{
-		TestGame.Boot();
+		TestGame.Lua();
 		string store = Path.Combine(EntryPoint.Instance.AssetsPath, "biLogs.txt");
 		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 		probe.Start();
