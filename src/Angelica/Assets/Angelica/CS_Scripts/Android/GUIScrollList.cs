@@ -91,7 +91,7 @@ public class GUIScrollList:MonoBehaviour
 			if (chidx > 0) {
 				Transform item = li.getItem(chidx - 1);
 				if (item) {
-					LuaStatic.addGameObject2Lua(wLua.L.L, item.gameObject, "GameObject");
+					LuaStatic.addGameObject2Lua(L, item.gameObject, "GameObject");
 					return 1;
 				}
 			}
@@ -102,8 +102,8 @@ public class GUIScrollList:MonoBehaviour
 			if (item != null) {
 				UIScrollList.UIScrollListItem li = NGUITools.FindInParents<UIScrollList.UIScrollListItem>(item);
 				if (li) {
-					LuaStatic.addGameObject2Lua(wLua.L.L, li.gameObject, "GameObject");
-					LuaDLL.lua_pushinteger(wLua.L.L, li.mItemIndex + 1);
+					LuaStatic.addGameObject2Lua(L, li.gameObject, "GameObject");
+					LuaDLL.lua_pushinteger(L, li.mItemIndex + 1);
 					return 2;
 				}
 			}
@@ -122,7 +122,7 @@ public class GUIScrollList:MonoBehaviour
 		}
 
 		int fi = li.getFirstIndex();
-		LuaDLL.lua_pushinteger(wLua.L.L, fi + 1);
+		LuaDLL.lua_pushinteger(L, fi + 1);
 		return 1;
 	}
 
