@@ -58,7 +58,7 @@ public class ECShipArmourModel : MonoBehaviour {
 		int find = ArmFind(v);
 		if (find < 0)
 			return;
-		if (mArmLevelsSingle[find] == v)
+		if (find < mArmLevelsSingle.Count && mArmLevelsSingle[find] == v)
 			mArmLevelsSingle.RemoveAt(find);
 	}
 	
@@ -232,7 +232,7 @@ public class ECShipArmourModel : MonoBehaviour {
         	int index = (-1);
         	for (int j = 0; j < armourLevels.Count; ++j )
         	{
-        		float dist = Mathf.Abs(orig - armourLevels[j]);
+        		float dist = Mathf.Abs(orig - armourLevels[j] * generator.uvScale);
         		if (dist < 0.0001f)
         		{
         			find = true;
@@ -301,9 +301,10 @@ public class ECShipArmourModel : MonoBehaviour {
 		 	ushort v = br.ReadUInt16();
 		 	if (fit)
 		 	{
-		 		uvs[triangles[i]].x = v;
-		 		uvs[triangles[i + 1]].x = v;
-		 		uvs[triangles[i + 2]].x = v;
+		 		uvs[triangles[i]].x = v * generator.uvScale;
+		 		uvs[triangles[i + 1]].x = v * generator.uvScale;
+		 		uvs[triangles[i + 2]].x = v * generator.uvScale;
+		 		armours[i / 3] = v;
                 ArmAdd(v);
                 generator.ArmAdd(v);
 		 	}
@@ -360,10 +361,16 @@ public class ECShipArmourModel : MonoBehaviour {
 		MeshFilter mf = gameObject.transform.gameObject.GetComponent<MeshFilter>();
 		Mesh mesh = mf.sharedMesh;
 		uvs = mesh.uv;
-		for (int i =0; i < uvs.Length; i += 3)
+		int[] triangles = mesh.triangles;
+		for (int i = 0; i < armours.Length; ++i)
 		{
-			if (uvs[i].x == orig )
-				uvs[i].x = value;
+			if (armours[i] == orig)
+			{
+				armours[i] = (int)value;
+				uvs[triangles[3 * i]].x = value * generator.uvScale;
+				uvs[triangles[3 * i + 1]].x = value * generator.uvScale;
+				uvs[triangles[3 * i + 2]].x = value * generator.uvScale;
+			}
 		}
 		mesh.uv = uvs;
 	}
@@ -371,6 +378,8 @@ public class ECShipArmourModel : MonoBehaviour {
 	public void ArmRemoveIndex(int index)
 	{
 		List<int> armourLevels = generator.mArmLevels;
+		if (armourLevels.Count <= 1)
+			return;
 
 		float value = 0;
 		if (index == 0)
