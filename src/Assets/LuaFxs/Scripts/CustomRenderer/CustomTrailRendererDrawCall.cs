@@ -35,7 +35,7 @@ public class CustomTrailRendererDrawCall : MonoBehaviour
     public static CustomTrailRendererDrawCall RegisterDrawCall(Material mat)
     {
         CustomTrailRendererDrawCall ret;
-        if (mDrawCalls.TryGetValue(mat.name, out ret))
+        if (mDrawCalls.TryGetValue(mat.name, out ret) && ret != null)
         {
             return ret;
         }
