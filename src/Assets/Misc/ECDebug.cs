@@ -16,7 +16,7 @@ public class ECDebug : MonoBehaviour
     void ProcessExceptionReport(string condition, string stackTrace, LogType type)
     {
 
-        if (type == LogType.Exception)
+        if (type == LogType.Exception && wLua.L != null)
         {
             IntPtr L = wLua.L.L;
             string lua_msg = string.Empty;
