@@ -11,7 +11,7 @@ public class ECUtility
     public static Vector3 DecompressDir(ushort dir0, ushort dir1)
     {
         float fAngleA = Mathf.Deg2Rad * dir0 * (1.0f / 182.04445f);       // 360 / 65535
-        float fAngleB = Mathf.Deg2Rad * dir0 * dir1 * (1.0f / 182.04445f);
+        float fAngleB = Mathf.Deg2Rad * dir1 * (1.0f / 182.04445f);
 
         Vector3 dir;
 
@@ -178,7 +178,7 @@ public class ECUtility
         float fMilliARC = 1 / fR;
 
         //计算夹角
-        float fAarc = Vector3.Angle(vStart, vEnd) * Mathf.Deg2Rad;
+        float fAarc = Vector3.Angle(vStart - vAxis, vEnd - vAxis) * Mathf.Deg2Rad;
 
         //计算总长度
         float fMileage = fAarc / fMilliARC;
