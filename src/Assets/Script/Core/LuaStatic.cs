@@ -541,7 +541,7 @@ namespace LuaInterface
         {
             ArrayList param = new ArrayList();
 
-            int len = LuaDLL.lua_objlen(L, 1);
+            int len = LuaDLL.lua_objlen(L, -1);
 
             // The table is first pushed at the top of the stack.
             // The table keys start at 1
