@@ -21,7 +21,7 @@ public class GUIMsgHandler : MonoBehaviour {
         if (m_luaTableRef != LuaDLL.LUA_NOREF) {
             LuaDLL.luaL_unref(l, LuaIndexes.LUA_REGISTRYINDEX, m_luaTableRef);
         }
-        if (m_luaInstanceRef != LuaDLL.LUA_NOREF) {
+        if ((m_luaInstanceRef != m_luaTableRef) && (m_luaInstanceRef != LuaDLL.LUA_NOREF)) {
             LuaDLL.luaL_unref(l, LuaIndexes.LUA_REGISTRYINDEX, m_luaInstanceRef);
         }
         m_luaTableRef = msgTableRef;
