@@ -58,6 +58,7 @@ public class LuaJobTests
 			luajob_tween = TweenPosition.Begin(label.gameObject, 0.5, Vector3(30, 0, 0))");
 		Assert.Equal("Fleet ready", GameObject.Find("luajob_label").GetComponent<UILabel>().text);
 		Assert.Equal("2", TestGame.LuaString("Enum.Parse('UILabel+Overflow', 'ResizeFreely')"));
+		Assert.Equal("2", TestGame.LuaString("Enum.Parse('UnityEngine.LogType', 'Warning')"));
 		Run("luajob_panel_clip = GameObject.GameObject('luajob_clip'):AddComponent('UIPanel') luajob_panel_clip.baseClipRegion = Vector4(0, 0, 200, 100)");
 		Assert.Equal("200x100", TestGame.LuaString("luajob_panel_clip.baseClipRegion.z .. 'x' .. luajob_panel_clip.baseClipRegion.w"));
 		Frames(1);

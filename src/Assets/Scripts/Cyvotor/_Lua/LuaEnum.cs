@@ -10,10 +10,22 @@ namespace LuaInterface
 		[MonoPInvokeCallback(typeof(lua_CFunction))]
 		public static int Parse(IntPtr L)
 		{
-			Type type = Type.GetType(LuaDLL.lua_tostring(L, 1));
+			Type type = FindType(LuaDLL.lua_tostring(L, 1));
 			string value = LuaDLL.lua_tostring(L, 2);
 			LuaDLL.lua_pushinteger(L, Convert.ToInt32(Enum.Parse(type, value)));
 			return 1;
+		}
+
+		private static Type FindType(string name)
+		{
+			Type type = Type.GetType(name);
+			if (type != null) return type;
+			foreach (System.Reflection.Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
+			{
+				type = asm.GetType(name);
+				if (type != null) return type;
+			}
+			return null;
 		}
 
 		public static void Register(IntPtr L)
