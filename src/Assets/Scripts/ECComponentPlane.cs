@@ -418,7 +418,7 @@ public void changespeed(){
 								break;
 								
 				case (int)PlaneState.ATTACK:
-						if ((!AirTarget) && (!Enemy))
+						if ((Type == 1) ? (!AirTarget) : (!Enemy))
 								return;
 			
 						if (Type == 1) {
