@@ -198,6 +198,10 @@ public class ECComponentPlayer : MonoBehaviour
         }
 
         Transform hull = mTrans.FindChild("hull");
+        if (!hull)
+        {
+            hull = mTrans.GetChild(0).FindChild("hull");
+        }
 
         for (int i = 1; i <= maxGunsCount; ++i)
         {
