@@ -71,6 +71,9 @@ public class LuaRuntimeTests
 		DoString(L, "v = v * 2 + Vector3(0, 0, 1)");
 		LuaDLL.lua_getglobal(L, "v");
 		Assert.Equal(new Vector3(3f, 4f, -5f), (Vector3)Funcs.GetObj(L, -1));
+		Funcs.AddObj(L, new Vector4(1f, 2f, 3f, 4f));
+		LuaDLL.lua_setglobal(L, "v4");
+		Assert.Equal("(1.00, 2.00, 3.00, 4.00)", DoString(L, "return tostring(v4)"));
 		Register(L, "getobj", l => { Funcs.GetObj(l, 1); return 0; });
 		Assert.EndsWith("(GetObj: table with no wlua special type)", DoString(L, "local ok, e = pcall(getobj, {}) return e"));
 		LuaDLL.lua_close(L);

@@ -103,7 +103,7 @@ namespace LuaInterface {
 
             dict[typeof(Vector2)] = (L, obj) => LuaStatic.WriteVector2ToLua(L, (Vector2)obj);
             dict[typeof(Vector3)] = (L, obj) => LuaStatic.WriteVector3ToLua(L, (Vector3)obj);
-            dict[typeof(Vector4)] = (L, obj) => LuaStatic.WriteVector3ToLua(L, (Vector4)obj);
+            dict[typeof(Vector4)] = (L, obj) => LuaStatic.WriteVector4ToLua(L, (Vector4)obj);
             dict[typeof(Rect)] = (L, obj) => LuaStatic.WriteRectToLua(L, (Rect)obj);
 
             return dict;
