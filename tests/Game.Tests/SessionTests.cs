@@ -74,6 +74,9 @@ public class SessionTests
 			Assert.Equal("connect", TestGame.LuaString("zmsLog[2]"));
 			Lua("zms:SendLuaProtocol(0, Octets.fromString('again'), 78)");
 			Assert.True(Until("#collect(zms, zmsGot) == 8 and zmsGot[6]:getBytes() .. zmsGot[8]:getBytes() == 'aboardagain'"));
+
+			server.DropAll();
+			Assert.True(Until("collect(zms, zmsGot) and zmsLog[3] == 'disconnect 2'"));
 		}
 	}
 

@@ -82,6 +82,7 @@ public class RoomSessionTcp
                     ms.IsConnected = false;
                     ms.IsLinkBroken = true;
                 }
+                ms.LinkBroken(false);
 			    ms.OnDelSession(session);
                 Debug.Log("room session tcp:" + io_event);
 			}
@@ -167,6 +168,7 @@ public class RoomSessionTcp
 			NetMan.Disconnect(false);
 		}
 			
+		IsExitConnect = false;
 		m_connectThread = new Thread(ConnectThread);	
 		m_connectThread.IsBackground = true;
 		m_connectThread.Priority = System.Threading.ThreadPriority.Lowest;
@@ -400,7 +402,6 @@ public class RoomSessionTcp
     {
         RoomSessionTcp ms = roomsessiontcp;
 	    ms.NetMan.Connect(this.IP,this.Port);               //连接聊天服务器
-        ms.IsExitConnect = false;
 
         e_OT    eOtType = e_OT.OT_Invalid;
         float   fTTL = 0f;
