@@ -702,7 +702,7 @@ namespace LuaInterface
             {
                 float obj_arg0 = 0;
                 LuaDLL.lua_pushinteger(L, i + 1);
-                LuaDLL.lua_gettable(L, -2);
+                LuaDLL.lua_gettable(L, 2);
                 obj_arg0 = (float)LuaDLL.lua_tonumber(L, -1);
                 LuaDLL.lua_pop(L, 1);
                 tempList_arg0.Add(obj_arg0);
@@ -713,6 +713,12 @@ namespace LuaInterface
             arg1 = LuaDLL.lua_tointeger(L, 3);
 
             o.GetOutputData(arg0, arg1);
+            for (int i = 0; i < len_arg0; i++)
+            {
+                LuaDLL.lua_pushinteger(L, i + 1);
+                LuaDLL.lua_pushnumber(L, arg0[i]);
+                LuaDLL.lua_settable(L, 2);
+            }
             return 0;
         }
 
@@ -736,7 +742,7 @@ namespace LuaInterface
             {
                 float obj_arg0 = 0;
                 LuaDLL.lua_pushinteger(L, i + 1);
-                LuaDLL.lua_gettable(L, -2);
+                LuaDLL.lua_gettable(L, 2);
                 obj_arg0 = (float)LuaDLL.lua_tonumber(L, -1);
                 LuaDLL.lua_pop(L, 1);
                 tempList_arg0.Add(obj_arg0);
@@ -749,6 +755,12 @@ namespace LuaInterface
             arg2 = (UnityEngine.FFTWindow)LuaDLL.lua_tointeger(L, 4);
 
             o.GetSpectrumData(arg0, arg1, arg2);
+            for (int i = 0; i < len_arg0; i++)
+            {
+                LuaDLL.lua_pushinteger(L, i + 1);
+                LuaDLL.lua_pushnumber(L, arg0[i]);
+                LuaDLL.lua_settable(L, 2);
+            }
             return 0;
         }
 
