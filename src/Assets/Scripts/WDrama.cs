@@ -56,7 +56,7 @@ namespace TALBELOR
                 if (!trans.gameObject.activeSelf) { continue; }
 
                 WEvent evt = trans.GetComponent<WEvent>();
-                if (evt == null) { continue; }
+                if (evt == null || !evt.enabled) { continue; }
                 mPreEvents.Add(evt);
                 evt.SetIsPreEvent(true);
             }
