@@ -74,7 +74,7 @@ namespace TALBELOR
             mChildrenForward.Clear();
             mChildrenUp.Clear();
             mTimes.Clear();
-            mPointFov.Clear();
+            mPointFovData.Clear();
             mChange2NextSpeedTimes.Clear();
             mPointPercent = null;
             mSpeeds.Clear();
@@ -262,7 +262,7 @@ namespace TALBELOR
 
 
             float interval = (GetPointPercents()[1] / (GetSpeedAtPoints()[2]).y);
-            mTimes[0] = interval;
+            mTimes[1] = interval;
 
             CalcData();
            
