@@ -142,7 +142,7 @@ public class ECComponentAlarmTorpedos : MonoBehaviour
                 break;
             }
             var t = this.forecastTList[i];
-            if (t.gameObject == null)
+            if (t == null)
                 continue;
             var cpt = t.GetComponent<ECComponentTorpedoPath>();
             if (!cpt)
