@@ -527,7 +527,7 @@ class CameraModeNormal : CameraMode
                 Vector3 target_new_pos = new Vector3(target_old_pos.x + my_speed * Mathf.Sin(Mathf.Deg2Rad * target_toward), 0, hostComp.transform.position.z + my_speed * Mathf.Cos(Mathf.Deg2Rad * target_toward));
 
                 Vector3 my_old_pos=mainTargetPlayerGameObject.transform.position;
-                Vector3 my_new_pos = new Vector3(my_old_pos.x + my_speed * Mathf.Sin(Mathf.Deg2Rad * my_toward), 0,mainTargetPlayerGameObject.transform.position.z + my_speed * Mathf.Cos(Mathf.Deg2Rad * my_toward));
+                Vector3 my_new_pos = new Vector3(my_old_pos.x + target_speed * Mathf.Sin(Mathf.Deg2Rad * my_toward), 0,mainTargetPlayerGameObject.transform.position.z + target_speed * Mathf.Cos(Mathf.Deg2Rad * my_toward));
 
                 Vector3 dirty_old_distance_vector=target_new_pos - my_new_pos;
                 float dirty_new_distance=dirty_old_distance_vector.magnitude;
