@@ -20,7 +20,7 @@ namespace com.velvadex.sdk.bilog.UploadLogLib
 
         public static void callHttpGet(string url, MsgInfo info, HttpResponseCallback onResponse)
         {
-            string param = "?serverId=1&gameId=" + info.GameId + "&msg=" + info.MsgVal;
+            string param = "?serverId=1&gameId=" + Uri.EscapeDataString("" + info.GameId) + "&msg=" + Uri.EscapeDataString("" + info.MsgVal);
             HttpWebRequest req = getRequest(url + param);
             req.Method = "GET";
             req.BeginGetResponse(new AsyncCallback(onHttpResponse), new HttpHandler(req, info, onResponse));
@@ -37,8 +37,21 @@ namespace com.velvadex.sdk.bilog.UploadLogLib
             if (result.IsCompleted)
             {
                 HttpHandler handler = result.AsyncState as HttpHandler;
-                HttpWebResponse response = handler.HttpRequest.EndGetResponse(result) as HttpWebResponse;
+                HttpWebResponse response;
+                try
+                {
+                    response = handler.HttpRequest.EndGetResponse(result) as HttpWebResponse;
+                }
+                catch (WebException e)
+                {
+                    if (e.Response != null)
+                    {
+                        e.Response.Close();
+                    }
+                    return;
+                }
                 handler.ResponseCallback(response.StatusCode, handler.Info);
+                response.Close();
             }
         }
 
@@ -51,8 +64,8 @@ namespace com.velvadex.sdk.bilog.UploadLogLib
 
                 StreamWriter writer = new StreamWriter(handler.HttpRequest.EndGetRequestStream(result));
                 writer.Write("serverId=1");
-                writer.Write("&gameId=" + handler.Info.GameId);
-                writer.Write("&msg=" + handler.Info.MsgVal);
+                writer.Write("&gameId=" + Uri.EscapeDataString("" + handler.Info.GameId));
+                writer.Write("&msg=" + Uri.EscapeDataString("" + handler.Info.MsgVal));
                 writer.Close();
                 handler.HttpRequest.BeginGetResponse(new AsyncCallback(onHttpResponse), handler);
             }
