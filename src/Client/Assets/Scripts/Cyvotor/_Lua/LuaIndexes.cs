@@ -19,6 +19,7 @@ public struct LuaL_Reg
         if (LuaDLL.lua_isnil(L, -1))
         {
             isInLib = false;
+            LuaDLL.lua_pop(L, 1);
             LuaDLL.lua_newtable(L);
         }
         for (int i = 0; i < funcs.Length; i++)
