@@ -41,7 +41,7 @@ public class ECComponentRoadLine : MonoBehaviour {
 		}
 
 		if (lineMax > 0) {
-			for(int i = 0; i < lineMax; i++){
+			for(int i = 0; i < lineMax && i < LINES_COUNT_MAX; i++){
 				Vector3 start = points[i];
 				Vector3 end = points[i+1];
 				
@@ -89,7 +89,9 @@ public class ECComponentRoadLine : MonoBehaviour {
 			}
 			lines = null;
 		}
-		Destroy (routLineContainer);
+		if (routLineContainer != null && routLineContainer.transform.childCount <= LINES_COUNT_MAX) {
+			Destroy (routLineContainer);
+		}
 	}
 
 	public void ClearPoints(){
