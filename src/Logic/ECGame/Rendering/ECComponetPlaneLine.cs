@@ -109,7 +109,7 @@ public class ECComponetPlaneLine : MonoBehaviour
 		Vector3 cameraPos = MainCamera.controledCamera.transform.position;
         Vector3 indicatorDir = cameraPos - planeIndicator.transform.position;
         Vector3 indicatorAngle = planeIndicator.transform.eulerAngles;
-        float halfAngle = Vector3.Angle(indicatorDir, planeIndicator.transform.eulerAngles);
+        float halfAngle = Vector3.Angle(indicatorDir, planeIndicator.transform.up);
         float length = indicatorDir.magnitude * Mathf.Sin(halfAngle * Mathf.Deg2Rad);
         Vector3 scaleIndicator = planeIndicator.transform.localScale;
         scaleIndicator.x = length * 2;
