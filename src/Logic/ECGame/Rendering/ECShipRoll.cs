@@ -20,6 +20,7 @@ public class ECShipRoll : MonoBehaviour
 
 	void Awake ()   
 	{
+		instance = this;
 		mTrans = transform.FindChild("hull");
 	}
 
