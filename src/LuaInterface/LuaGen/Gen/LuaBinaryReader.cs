@@ -19,7 +19,16 @@ namespace LuaInterface
 				return 1;
 			}
 			//msg begin
-			bool retn =  obj.ReadBoolean(); 
+			bool retn;
+			try
+			{
+				retn = obj.ReadBoolean();
+			}catch(Exception e)
+			{
+				LuaStatic.traceback(L, e.ToString());
+				LuaDLL.lua_error(L);
+				return 1;
+			}
 			LuaDLL.lua_pushboolean(L, retn);
 			//msg end
 			return 1;
@@ -36,7 +45,16 @@ namespace LuaInterface
 				return 1;
 			}
 			//msg begin
-			byte retn =  obj.ReadByte(); 
+			byte retn;
+			try
+			{
+				retn = obj.ReadByte();
+			}catch(Exception e)
+			{
+				LuaStatic.traceback(L, e.ToString());
+				LuaDLL.lua_error(L);
+				return 1;
+			}
 			LuaDLL.lua_pushinteger(L, retn);
 			//msg end
 			return 1;
@@ -53,7 +71,16 @@ namespace LuaInterface
 				return 1;
 			}
 			//msg begin
-			double retn =  obj.ReadDouble(); 
+			double retn;
+			try
+			{
+				retn = obj.ReadDouble();
+			}catch(Exception e)
+			{
+				LuaStatic.traceback(L, e.ToString());
+				LuaDLL.lua_error(L);
+				return 1;
+			}
 			LuaDLL.lua_pushnumber(L, retn);
 			//msg end
 			return 1;
@@ -70,7 +97,16 @@ namespace LuaInterface
 				return 1;
 			}
 			//msg begin
-			short retn =  obj.ReadInt16(); 
+			short retn;
+			try
+			{
+				retn = obj.ReadInt16();
+			}catch(Exception e)
+			{
+				LuaStatic.traceback(L, e.ToString());
+				LuaDLL.lua_error(L);
+				return 1;
+			}
 			LuaDLL.lua_pushinteger(L, retn);
 			//msg end
 			return 1;
@@ -87,7 +123,16 @@ namespace LuaInterface
 				return 1;
 			}
 			//msg begin
-			int retn =  obj.ReadInt32(); 
+			int retn;
+			try
+			{
+				retn = obj.ReadInt32();
+			}catch(Exception e)
+			{
+				LuaStatic.traceback(L, e.ToString());
+				LuaDLL.lua_error(L);
+				return 1;
+			}
 			LuaDLL.lua_pushinteger(L, retn);
 			//msg end
 			return 1;
@@ -104,7 +149,16 @@ namespace LuaInterface
 				return 1;
 			}
 			//msg begin
-			sbyte retn =  obj.ReadSByte(); 
+			sbyte retn;
+			try
+			{
+				retn = obj.ReadSByte();
+			}catch(Exception e)
+			{
+				LuaStatic.traceback(L, e.ToString());
+				LuaDLL.lua_error(L);
+				return 1;
+			}
 			LuaDLL.lua_pushinteger(L, retn);
 			//msg end
 			return 1;
@@ -121,7 +175,16 @@ namespace LuaInterface
 				return 1;
 			}
 			//msg begin
-			float retn =  obj.ReadSingle(); 
+			float retn;
+			try
+			{
+				retn = obj.ReadSingle();
+			}catch(Exception e)
+			{
+				LuaStatic.traceback(L, e.ToString());
+				LuaDLL.lua_error(L);
+				return 1;
+			}
 			LuaDLL.lua_pushnumber(L, retn);
 			//msg end
 			return 1;
@@ -138,7 +201,16 @@ namespace LuaInterface
 				return 1;
 			}
 			//msg begin
-			ushort retn =  obj.ReadUInt16(); 
+			ushort retn;
+			try
+			{
+				retn = obj.ReadUInt16();
+			}catch(Exception e)
+			{
+				LuaStatic.traceback(L, e.ToString());
+				LuaDLL.lua_error(L);
+				return 1;
+			}
 			LuaDLL.lua_pushnumber(L, retn);
 			//msg end
 			return 1;
@@ -155,7 +227,16 @@ namespace LuaInterface
 				return 1;
 			}
 			//msg begin
-			uint retn =  obj.ReadUInt32(); 
+			uint retn;
+			try
+			{
+				retn = obj.ReadUInt32();
+			}catch(Exception e)
+			{
+				LuaStatic.traceback(L, e.ToString());
+				LuaDLL.lua_error(L);
+				return 1;
+			}
 			LuaDLL.lua_pushnumber(L, retn);
 			//msg end
 			return 1;
