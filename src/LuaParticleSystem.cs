@@ -528,6 +528,11 @@ namespace LuaInterface
 			particles = list_4.ToArray();
 			int res2 = 0;
 			res2 = a.GetParticles(particles);
+			for(int i = 0; i < res2 && i < particles.Length; i++){
+				LuaDLL.lua_pushinteger(L, i + 1);
+				LuaStatic.addGameObject2Lua(L, particles[i], "Particle");
+				LuaDLL.lua_settable(L, 2);
+			}
 			LuaDLL.lua_pushinteger(L, res2);
 			return 1;
 		}
@@ -565,6 +570,11 @@ namespace LuaInterface
 			collisionEvents = list_4.ToArray();
 			int res2 = 0;
 			res2 = a.GetCollisionEvents(b, collisionEvents);
+			for(int i = 0; i < res2 && i < collisionEvents.Length; i++){
+				LuaDLL.lua_pushinteger(L, i + 1);
+				LuaStatic.addGameObject2Lua(L, collisionEvents[i], "CollisionEvent");
+				LuaDLL.lua_settable(L, 3);
+			}
 			LuaDLL.lua_pushinteger(L, res2);
 			return 1;
 		}
