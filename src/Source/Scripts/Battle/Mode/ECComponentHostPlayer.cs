@@ -366,7 +366,7 @@ public class ECComponentHostPlayer : ECComponentPlayer
                 {
                     camEulerAngleY = MainCamera.aimingCamera.transform.eulerAngles.y;
                     float x = MainCamera.aimingCamera.transform.eulerAngles.x;
-                    if (x > 0)
+                    if (x > 0 && x < 180)
                     {
                         Vector3 position = MainCamera.aimingCamera.transform.localPosition;
                         Tposition = MainCamera.aimingCamera.transform.forward * (position.y / Mathf.Sin(x * Mathf.Deg2Rad));
