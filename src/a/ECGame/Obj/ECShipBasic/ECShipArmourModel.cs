@@ -133,6 +133,11 @@ public class ECShipArmourModelGenerator : MonoBehaviour
     {
         float chgTo = 0.0f;
 
+        if (mArmLevels.Count <= 1)
+        {
+            return;
+        }
+
         if (index == 0)
         {
             chgTo = (float)mArmLevels[1];
@@ -286,7 +291,7 @@ public class ECShipArmourModelGenerator : MonoBehaviour
         }
         else
         {
-            if (mArmLevels[find] != v)
+            if (find >= mArmLevels.Count || mArmLevels[find] != v)
             {
                 // not found
                 return;
