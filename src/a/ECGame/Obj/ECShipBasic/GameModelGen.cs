@@ -13,7 +13,7 @@ public class GameModelGen : MonoBehaviour
     // Use this for initialization
     void Start ()
     {
-        FileStream stream1 = File.OpenRead("G:/warshipsvn/warship_client/trunk/UnityProject/Assets/data/AGM067_6in50_Mk5.json");
+        FileStream stream1 = File.OpenRead(Path.Combine(path, "AGM067_6in50_Mk5.json"));
         TextReader reader1 = new StreamReader(stream1, System.Text.Encoding.Default);
         string text = reader1.ReadToEnd();
         Debug.Log(text);
