@@ -826,7 +826,7 @@ namespace LuaInterface
                     {
                         int val1 = (int)(0);
                         LuaDLL.lua_pushinteger(L, i + 1);
-                        LuaDLL.lua_gettable(L, -2);
+                        LuaDLL.lua_gettable(L, 2);
 				        val1 = LuaDLL.lua_tointeger(L, -1);
 				        val0 = (val1);
                     }
@@ -890,7 +890,7 @@ namespace LuaInterface
                     {
                         int val1 = (int)(0);
                         LuaDLL.lua_pushinteger(L, i + 1);
-                        LuaDLL.lua_gettable(L, -2);
+                        LuaDLL.lua_gettable(L, 2);
 				        val1 = LuaDLL.lua_tointeger(L, -1);
 				        val0 = (val1);
                     }
@@ -947,7 +947,7 @@ namespace LuaInterface
                     {
                         int val1 = (int)(0);
                         LuaDLL.lua_pushinteger(L, i + 1);
-                        LuaDLL.lua_gettable(L, -2);
+                        LuaDLL.lua_gettable(L, 2);
 				        val1 = LuaDLL.lua_tointeger(L, -1);
 				        val0 = (val1);
                     }
@@ -1009,7 +1009,7 @@ namespace LuaInterface
                 {
                     UnityEngine.CombineInstance val0 = default(UnityEngine.CombineInstance);
                     LuaDLL.lua_pushinteger(L, i + 1);
-                    LuaDLL.lua_gettable(L, -2);
+                    LuaDLL.lua_gettable(L, 2);
                     if (LuaDLL.lua_isnil(L, -1) == false)
                     {
                         val0 = (UnityEngine.CombineInstance)Funcs.GetObj(L, -1);
@@ -1051,7 +1051,7 @@ namespace LuaInterface
                 {
                     UnityEngine.CombineInstance val0 = default(UnityEngine.CombineInstance);
                     LuaDLL.lua_pushinteger(L, i + 1);
-                    LuaDLL.lua_gettable(L, -2);
+                    LuaDLL.lua_gettable(L, 2);
                     if (LuaDLL.lua_isnil(L, -1) == false)
                     {
                         val0 = (UnityEngine.CombineInstance)Funcs.GetObj(L, -1);
