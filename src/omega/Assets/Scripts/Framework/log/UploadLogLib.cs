@@ -364,7 +364,7 @@ public class MsgPersistent
 		SecurityElement se = new SecurityElement("tag", "text");
 		foreach(KeyValuePair<string, string> data in dataDict) {
 			string value = data.Value;
-			value = value.Replace ("\r\n", "----");
+			value = SecurityElement.Escape(value.Replace ("\r\n", "----"));
 			se.AddAttribute (data.Key, value);
 		}
 		
@@ -385,7 +385,7 @@ public class MsgPersistent
 			SecurityElement se = SecurityXml.FromString (StreamingAssetHelper.ReadFileText(filePath));
 
 			foreach( DictionaryEntry item in se.Attributes) {
-				string nValue = item.Value.ToString();
+				string nValue = se.Attribute(item.Key.ToString());
 				nValue = nValue.Replace ("----", "\r\n");
 				dataDict[item.Key.ToString()] = nValue;
 			}
