@@ -146,6 +146,9 @@ public class ECComponentTorpedo : MonoBehaviour
                 break;
         }
 
+        if (torpedosPosLeft.Count == 0 || torpedosPosRight.Count == 0)
+            return;
+
         //按位置从大到小排序
         for (int i = 0; i < torpedosPosLeft.Count; ++i)
         {
@@ -1733,6 +1736,12 @@ public class ECComponentTorpedo : MonoBehaviour
         }
 
         if (UpdateTorpedoAngleOffset()) BuildData();
+
+        if (torpedosPosLeft.Count == 0 || torpedosPosRight.Count == 0)
+        {
+            mr.enabled = false;
+            return;
+        }
 
 
         listVertice.Clear();
