@@ -52,10 +52,10 @@ public class LogAndUploadTests
 			try
 			{
 				for (int i = 0; i < 20; i++)
-					BiLogUploader.UploadLog("1002" + i);
+					BiLogUploader.UploadLog("1002" + i + "&<");
 				HttpListenerContext got = await http.GetContextAsync().WaitAsync(TimeSpan.FromSeconds(15));
 				Assert.Equal("game7", got.Request.QueryString["gameId"]);
-				Assert.Equal(string.Join("\r\n", Enumerable.Range(0, 20).Select(i => "1002" + i)), got.Request.QueryString["msg"]);
+				Assert.Equal(string.Join("\r\n", Enumerable.Range(0, 20).Select(i => "1002" + i + "&<")), got.Request.QueryString["msg"]);
 				got.Response.Close();
 				Assert.True(SpinWait.SpinUntil(() => !ReadShared(store).Contains("100219"), 5000), "delivered batch still stored");
 
@@ -76,6 +76,12 @@ public class LogAndUploadTests
 			string kept = File.ReadAllText(store);
 			Assert.Contains("30030", kept);
 			Assert.Contains("300319", kept);
+			MsgPersistent saved = new MsgPersistent();
+			saved.setNode(0, "<3003 & 3004>\r\n\"3005\"");
+			saved.saveData();
+			MsgPersistent loaded = new MsgPersistent();
+			loaded.loadData();
+			Assert.Equal("<3003 & 3004>\r\n\"3005\"", loaded.getNode(0));
 		}
 	}
 
