@@ -48,7 +48,7 @@ public class SessionTests
 			Assert.Equal("42 ahoy", TestGame.LuaString("(function() local os = OctetsStream.wrap(zpsGot[4]) return os:unmarshal_int() .. ' ' .. os:unmarshal_Octets():getBytes() end)()"));
 
 			server.DropAll();
-			Assert.True(Until("collect(zps, zpsGot) and zpsLog[2] == 'disconnect 1'"));
+			Assert.True(Until("collect(zps, zpsGot) and zpsLog[2] == 'disconnect 2'"));
 		}
 	}
 

@@ -105,6 +105,7 @@ public class ECGameSession
 					s_GameSession.IsConnected = false;
 					s_GameSession.IsLinkBroken = true;
 				}
+				s_GameSession.LinkBroken(false);
 				UnityEngine.Debug.Log("ZPS:" + gnetEvent);
 				return 0;
 			}
