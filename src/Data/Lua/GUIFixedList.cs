@@ -48,7 +48,7 @@ public class GUIFixedList : MonoBehaviour
 			return 1;
         }
         int ret = list.getCount();
-		LuaDLL.lua_pushinteger(wLua.L.L, ret);
+		LuaDLL.lua_pushinteger(L, ret);
 		
 		return 1;
     }
@@ -68,7 +68,7 @@ public class GUIFixedList : MonoBehaviour
 				return 0;
 			Transform item = list.getItem(index-1);
 			if(item){
-				LuaStatic.addGameObject2Lua(wLua.L.L, item.gameObject, "GameObject");
+				LuaStatic.addGameObject2Lua(L, item.gameObject, "GameObject");
 				return 1;
 			}
 		}
@@ -77,8 +77,8 @@ public class GUIFixedList : MonoBehaviour
 			if(item != null){
 				UIFixedList.UIFixedListItem fitem = NGUITools.FindInParents<UIFixedList.UIFixedListItem>(item);
 				if(fitem){
-					LuaStatic.addGameObject2Lua(wLua.L.L, fitem.gameObject, "GameObject");
-					LuaDLL.lua_pushinteger(wLua.L.L, fitem.mItemIndex+1);
+					LuaStatic.addGameObject2Lua(L, fitem.gameObject, "GameObject");
+					LuaDLL.lua_pushinteger(L, fitem.mItemIndex+1);
 					return 2;
 				}
 			}
