@@ -267,7 +267,7 @@ namespace LuaInterface
 					return 1;
 				}
 				LuaDLL.lua_pushvalue(L, 2);
-				int refVar = LuaDLL.luaL_ref(L, -10000);
+				int refVar = LuaDLL.luaL_ref(L, LuaIndexes.LUA_REGISTRYINDEX);
 				ins.callback = refVar;
 				if (lua_Args > 2)
 				{

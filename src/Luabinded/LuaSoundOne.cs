@@ -266,7 +266,7 @@ namespace LuaInterface
             if (LuaDLL.lua_isfunction(L, 4))
             {
                 LuaDLL.lua_pushvalue(L, 4);
-                callback = new LUACALLBACKFUNC(LuaDLL.luaL_ref(L, -10000));
+                callback = new LUACALLBACKFUNC(LuaDLL.luaL_ref(L, LuaIndexes.LUA_REGISTRYINDEX));
             }
             obj.Play(garg, sequenceID, callback);
             return 0;

@@ -273,7 +273,7 @@ public class ikcp
             uint len = Decode32(b, p + 20);
             p += IKCP_OVERHEAD;
             size -= IKCP_OVERHEAD;
-            if ((long)size < len) return -2;
+            if (size < len) return -2;
             if (cmd < IKCP_CMD_PUSH || cmd > IKCP_CMD_WINS) return -3;
 
             kcp.rmt_wnd = wnd;

@@ -36,7 +36,7 @@ public class UIPopupList : UIWidgetContainer
 
 	public Object ambigiousFont
 	{
-		get { return trueTypeFont != null ? (Object)trueTypeFont : bitmapFont; }
+		get { return trueTypeFont != null ? trueTypeFont : bitmapFont; }
 		set
 		{
 			if (value is Font)

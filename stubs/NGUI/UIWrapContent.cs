@@ -31,7 +31,7 @@ public class UIWrapContent : MonoBehaviour
 		if (!CacheScrollView())
 			return;
 		CollectChildren();
-		mChildren.Sort(mHorizontal ? (System.Comparison<Transform>)UIGrid.SortHorizontal : UIGrid.SortVertical);
+		mChildren.Sort(mHorizontal ? UIGrid.SortHorizontal : UIGrid.SortVertical);
 		ResetChildPositions();
 	}
 

@@ -1,4 +1,4 @@
 public enum ECGameCamModeType
 {
-    Fortress = (int)CameraModeType.CAMERAMODE_NUM,
+    Fortress = CameraModeType.CAMERAMODE_NUM,
 }

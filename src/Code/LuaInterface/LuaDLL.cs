@@ -13,7 +13,6 @@ namespace LuaInterface
     {
         const string LUALIB = "liblua5.1.so.0";
         const string NATIVE = "AngelicaMobile";
-        const int LUA_GLOBALSINDEX = -10002;
 
         public const int LUA_MULTRET = -1;
         public const int LUA_NOREF = -2;
@@ -182,12 +181,12 @@ namespace LuaInterface
 
         public static void lua_getglobal(IntPtr L, string name)
         {
-            lua_getfield(L, LUA_GLOBALSINDEX, name);
+            lua_getfield(L, LuaIndexes.LUA_GLOBALSINDEX, name);
         }
 
         public static void lua_setglobal(IntPtr L, string name)
         {
-            lua_setfield(L, LUA_GLOBALSINDEX, name);
+            lua_setfield(L, LuaIndexes.LUA_GLOBALSINDEX, name);
         }
 
         public static void lua_pop(IntPtr L, int n)

@@ -67,8 +67,7 @@ namespace GNET
         void SendConnect(int now)
         {
             _last_connect = now;
-            SocketError err;
-            _sc.Send(_connect, 0, _connect.Length, SocketFlags.None, out err);
+            _sc.Send(_connect, 0, _connect.Length, SocketFlags.None, out _);
         }
 
         void OnAccept(int xid)

@@ -131,9 +131,9 @@ namespace LuaInterface
 			return 1;
 		}
 		LuaDLL.lua_pushvalue(L, 2);
-		int _msgTable = LuaDLL.luaL_ref(L, -10000);
+		int _msgTable = LuaDLL.luaL_ref(L, LuaIndexes.LUA_REGISTRYINDEX);
 		LuaDLL.lua_pushvalue(L, 3);
-		int _msgFrame = LuaDLL.luaL_ref(L, -10000);
+		int _msgFrame = LuaDLL.luaL_ref(L, LuaIndexes.LUA_REGISTRYINDEX);
 		obj.SetMsgTable(_msgTable, _msgFrame);
 		return 0;
 		}

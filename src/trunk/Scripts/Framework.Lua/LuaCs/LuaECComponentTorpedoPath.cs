@@ -336,7 +336,7 @@ namespace LuaInterface
                     return 1;
                 }
                 LuaDLL.lua_pushvalue(L, 2);
-                int num = LuaDLL.luaL_ref(L, -10000);
+                int num = LuaDLL.luaL_ref(L, LuaIndexes.LUA_REGISTRYINDEX);
                 eCComponentTorpedoPath.callback = num;
                 return 1;
             }
