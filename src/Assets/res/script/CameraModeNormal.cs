@@ -516,20 +516,20 @@ class CameraModeNormal : CameraMode
             cameraTran.eulerAngles = tmpEulerAngles;
 
             if (mainTargetPlayerGameObject != null) {
-                float target_toward=hostComp.transform.eulerAngles.y + 90f;
-                float my_toward=mainTargetPlayerGameObject.transform.eulerAngles.y + 90f;
+                float my_toward=hostComp.transform.eulerAngles.y + 90f;
+                float target_toward=mainTargetPlayerGameObject.transform.eulerAngles.y + 90f;
 
                 float my_speed = hostComp.speed;
                 ECComponentPlayer target_player=mainTargetPlayerGameObject.GetComponent<ECComponentPlayer>();
                 float target_speed = target_player.speed;
 
-                Vector3 target_old_pos=hostComp.transform.position;
-                Vector3 target_new_pos = new Vector3(target_old_pos.x + my_speed * Mathf.Sin(Mathf.Deg2Rad * target_toward), 0, hostComp.transform.position.z + my_speed * Mathf.Cos(Mathf.Deg2Rad * target_toward));
+                Vector3 my_old_pos=hostComp.transform.position;
+                Vector3 my_new_pos = new Vector3(my_old_pos.x + my_speed * Mathf.Sin(Mathf.Deg2Rad * my_toward), 0, hostComp.transform.position.z + my_speed * Mathf.Cos(Mathf.Deg2Rad * my_toward));
 
-                Vector3 my_old_pos=mainTargetPlayerGameObject.transform.position;
-                Vector3 my_new_pos = new Vector3(my_old_pos.x + target_speed * Mathf.Sin(Mathf.Deg2Rad * my_toward), 0,mainTargetPlayerGameObject.transform.position.z + target_speed * Mathf.Cos(Mathf.Deg2Rad * my_toward));
+                Vector3 target_old_pos=mainTargetPlayerGameObject.transform.position;
+                Vector3 target_new_pos = new Vector3(target_old_pos.x + target_speed * Mathf.Sin(Mathf.Deg2Rad * target_toward), 0,mainTargetPlayerGameObject.transform.position.z + target_speed * Mathf.Cos(Mathf.Deg2Rad * target_toward));
 
-                Vector3 dirty_old_distance_vector=target_new_pos - my_new_pos;
+                Vector3 dirty_old_distance_vector=my_new_pos - target_new_pos;
                 float dirty_new_distance=dirty_old_distance_vector.magnitude;
 
                 float dirty_distance=(hostComp.transform.position-mainTargetPlayerGameObject.transform.position).magnitude;
