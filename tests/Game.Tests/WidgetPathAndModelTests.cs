@@ -77,6 +77,17 @@ public class WidgetPathAndModelTests
 		path.CalcData();
 		Assert.Equal(0.51f, path.GetSpeeds()[0].y, 3);
 		Object.DestroyImmediate(root);
+
+		GameObject single = new GameObject("single path");
+		GameObject only = new GameObject("p0");
+		only.transform.parent = single.transform;
+		only.transform.position = new Vector3(10, 0, 0);
+		only.AddComponent<WPathPoint>().mTime = 2f;
+		WPath one = single.AddComponent<WPath>();
+		one.AddInitPoint(Vector3.zero, Vector3.forward, Vector3.up, 50f);
+		Assert.Equal(2, one.GetPointsPos().Length);
+		Assert.Equal(0.5f, one.GetSpeedAtPoints()[1].y, 3);
+		Object.DestroyImmediate(single);
 	}
 
 	[Fact]

@@ -259,8 +259,10 @@ namespace TALBELOR
             mPointFovData.Insert(0, fov);
             CalcData();
 
-
-
+            if (mChildrenPos.Count < 3)
+            {
+                return;
+            }
             float interval = (GetPointPercents()[1] / (GetSpeedAtPoints()[2]).y);
             mTimes[1] = interval;
 
