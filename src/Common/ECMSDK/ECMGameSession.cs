@@ -7,29 +7,6 @@ using REGION_ID      = System.Int32;
 using GNET.IO;
 using GNET.Common;
 
-public enum e_OT : byte
-{
-	//在原版中e_OT从1开始所以这里为了方便我们加了个array
-	OT_Invalid = 0,
-	OT_Challenge,
-	OT_SelectRole,
-	OT_SelfDefInfo,
-	OT_EnterGame,
-	OT_Lag,
-	OT_LagOffLine,
-	OT_SelfAllData,
-	OT_GetClientData
-}
-
-
-public struct OVERTIME
-{
-	public bool Check;
-	public e_OT Type;
-	public float TTL;
-	public float LifeTime;
-}
-
 public class ECGameSession  
 {
 	
